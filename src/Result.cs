@@ -1,0 +1,1133 @@
+using PathologicalGames;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using DG.Tweening;
+
+
+public class Result : MonoBehaviour
+{
+    public static Result Instance;
+    public GameObject m_Root;
+    public GameObject m_Root2;
+    public GameObject m_Root3;
+    public GameObject m_Root4;
+
+
+    public GameObject m_Star1;
+
+    public GameObject m_Star2;
+
+    public GameObject m_StarEffect_1;
+    public GameObject m_StarEffect_2;
+    public GameObject m_StarEffect_3;
+
+
+    public Text m_TextGold;
+    public Text m_Score;
+    public Text m_Perfect;
+
+    //赢
+    public Text m_TextGold_4;
+    public Text m_Score_4;
+    public Text m_Perfect_4;
+
+    //lose
+    public Text m_TextGoldFailed;
+    public Text m_ScoreFailed;
+    public Text m_PerfectFailed;
+
+    //无尽
+    public Text m_EndlessTime;
+    public Text m_EndlessScore;
+
+
+
+    int m_Index1;
+    int m_Index2;
+    bool m_Ischange1;
+    bool m_Ischange2;
+    bool m_Musk1;
+    bool m_Musk2;
+    bool m_Musk3;
+    bool m_Musk4;
+    bool m_Musk5;
+    bool m_Musk6;
+    bool m_Musk7;
+    int temp;
+
+
+
+    public GameObject m_AllOver;
+
+    public string strNextLevelName;
+    public OnPause _OnPause;
+
+    bool tempOn3;
+    bool tempOn2;
+    bool tempOn4;
+    bool tempOn1;
+    bool tempOn5;
+
+    int maxLevel;
+
+    void Start()
+    {
+        Instance = this;
+
+        tempOn1 = true;
+        tempOn2 = true;
+        tempOn3 = true;
+        tempOn4 = true;
+        tempOn5 = true;
+    }
+
+    //inint
+    public void LoadText(int m_1, int m_2, int m_3, int m_4, int m_5, int m_6, int m_7, int m_8, int m_9, int m_m_1, int m_m_2, int m_m_3, int m_m_4, int m_m_5, int m_m_6, int m_m_7, int m_m_8, int m_m_9, int _GetJinbi)
+    {
+
+        int temp2 = 0;
+
+
+
+
+
+
+
+
+
+
+        if (m_1 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+
+                m_Index1 = 1;
+            }
+            else
+            {
+
+                m_Index2 = 1;
+            }
+            if (m_m_1 >= m_1)
+            {
+                m_Ischange1 = true;
+            }
+
+
+        }
+        if (m_2 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+
+                m_Index1 = 2;
+            }
+            else
+            {
+
+                m_Index2 = 2;
+            }
+            if (m_m_2 >= m_2)
+            {
+                m_Ischange2 = true;
+
+            }
+
+
+
+        }
+        if (m_3 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+
+                m_Index1 = 3;
+            }
+            else
+            {
+
+
+                m_Index2 = 3;
+            }
+            if (m_m_3 >= m_3)
+            {
+                m_Musk1 = true;
+            }
+
+
+        }
+        if (m_4 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+
+                m_Index1 = 4;
+            }
+            else
+            {
+
+                m_Index2 = 4;
+            }
+            if (m_m_4 == 0)
+            {
+                m_Musk2 = true;
+            }
+
+        }
+        if (m_5 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+                m_Index1 = 5;
+            }
+            else
+            {
+
+                m_Index2 = 5;
+            }
+            if (m_m_5 >= m_5 && m_5 > 0)
+            {
+                m_Musk3 = true;
+            }
+            else if (m_m_5 == 0 && m_5 < 0)
+            {
+                m_Musk3 = true;
+            }
+
+
+
+        }
+        if (m_6 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+                m_Index1 = 6;
+            }
+            else
+            {
+
+
+                m_Index2 = 6;
+            }
+            if (m_m_6 == 0)
+            {
+                m_Musk4 = true;
+            }
+
+
+        }
+        if (m_7 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+
+                m_Index1 = 7;
+            }
+            else
+            {
+
+
+                m_Index2 = 7;
+            }
+            if (m_m_7 == 0)
+            {
+                m_Musk5 = true;
+            }
+
+
+
+
+        }
+        if (m_8 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+                m_Index1 = 8;
+            }
+            else
+            {
+
+
+                m_Index2 = 8;
+            }
+            if (m_m_8 <= m_8)
+            {
+                m_Musk6 = true;
+            }
+
+        }
+        if (m_9 != 0)
+        {
+            if (temp2 == 0)
+            {
+                temp2 = 1;
+                m_Index1 = 9;
+            }
+            else
+            {
+
+                m_Index2 = 9;
+            }
+            if (m_m_9 >= m_9)
+            {
+                m_Musk7 = true;
+            }
+
+        }
+
+        m_Score.text = m_m_1.ToString();
+
+
+        m_Perfect.text = m_m_2.ToString();
+
+        m_TextGold.text = _GetJinbi.ToString();
+
+        m_TextGold_4.text = _GetJinbi.ToString();
+        m_Score_4.text = m_m_1.ToString();
+        m_Perfect_4.text = m_m_2.ToString();
+
+
+    }
+
+
+    string Perfect(int _perfect)
+    {
+        string mm = string.Format("获得{0}个Perfect", _perfect);
+        return mm;
+    }
+
+    string GoodPop(int _goodPop)
+    {
+        string mm = string.Format("获得{0}个好糖果", _goodPop);
+        return mm;
+    }
+
+    string BadPop()
+    {
+        string mm = "无坏糖果";
+        return mm;
+    }
+
+    string Score(int _score)
+    {
+        string mm = string.Format("获得{0}分", _score);
+        return mm;
+    }
+
+    string UseSkill(int _useSkill)
+    {
+        string mm = string.Format("使用{0}次技能", _useSkill);
+        if (_useSkill < 0)
+            return "不使用技能";
+        else
+            return mm;
+    }
+
+    string UseRevive(int _UserRevive)
+    {
+        string mm = string.Format("使用{0}次复活", _UserRevive);
+        return "没有使用复活";
+    }
+
+    string Miss(int _Miss)
+    {
+        string mm = string.Format("miss次数是{0}次", _Miss);
+        return "没有Miss";
+    }
+
+    string PassTime(int _PassTime)
+    {
+        string mm = string.Format("通关时间少于{0}秒", _PassTime);
+        return mm;
+    }
+
+    string BaseHpPercent(int _BaseHpPercent)
+    {
+        string mm = string.Format("城堡HP{0}% ", _BaseHpPercent);
+        return mm;
+    }
+
+
+
+    //第一颗星
+    public void StarShowSecond()
+    {
+        bool open = false;
+
+        if (m_Index1 == 1)
+        {
+            if (m_Ischange1)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 2)
+        {
+            if (m_Ischange2)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 3)
+        {
+            if (m_Musk1)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 4)
+        {
+            if (m_Musk2)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 5)
+        {
+
+            if (m_Musk3)
+            {
+                open = true;
+
+            }
+
+        }
+        if (m_Index1 == 6)
+        {
+            if (m_Musk4)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 7)
+        {
+            if (m_Musk5)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 8)
+        {
+            if (m_Musk6)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index1 == 9)
+        {
+            if (m_Musk7)
+            {
+                open = true;
+            }
+
+        }
+
+
+
+        if (open)
+        {
+            m_Star1.GetComponent<Animator>().enabled = true;
+
+
+            System.Action _Action = () =>
+            {
+                m_StarEffect_2.SetActive(true);
+            };
+            SDA.Instance.SetAction(_Action, 0.15f, true);
+
+
+        }
+
+    }
+
+
+    //启动第二颗星星
+    public void StarShowThird()
+    {
+        bool open = false;
+
+        if (m_Index2 == 1)
+        {
+            if (m_Ischange1)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 2)
+        {
+            if (m_Ischange2)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 3)
+        {
+            if (m_Musk1)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 4)
+        {
+            if (m_Musk2)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 5)
+        {
+
+            if (m_Musk3)
+            {
+                open = true;
+
+            }
+
+        }
+        if (m_Index2 == 6)
+        {
+            if (m_Musk4)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 7)
+        {
+            if (m_Musk5)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 8)
+        {
+            if (m_Musk6)
+            {
+                open = true;
+            }
+
+        }
+        if (m_Index2 == 9)
+        {
+            if (m_Musk7)
+            {
+                open = true;
+            }
+
+        }
+
+        if (open)
+        {
+            m_Star2.GetComponent<Animator>().enabled = true;
+            System.Action _Action = () =>
+            {
+                m_StarEffect_3.SetActive(true);
+            };
+            SDA.Instance.SetAction(_Action, 0.1f, true);
+
+
+
+        }
+    }
+
+
+    public void ShowHitResult(GameObject _Text)
+    {
+        _Text.GetComponent<Animator>().Play(Animator.StringToHash("RateResult 1"));
+
+    }
+
+    //计算本关的星星记录
+    public string ResultStar()
+    {
+        string RestOne = "0";
+        string RestTwo = "0";
+        string RestThr = "0";
+        string RestFor = "0";
+        string RestFiv = "0";
+        string RestSix = "0";
+        string RestSen = "0";
+        string RestEight = "0";
+        string RestNie = "0";
+
+
+
+        string _Value = GameData.LoadStageStar(GameData.LoadStage());
+
+        if (_Value.Equals(string.Empty))
+        {
+            _Value = "000000000";
+        }
+        bool pass = false;
+
+        if (m_Index1 == 1)
+        {
+            if (m_Ischange1)
+            {
+                RestOne = "1";
+            }
+            else
+            {
+                if (_Value[0] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 2)
+        {
+            if (m_Ischange2)
+            {
+                RestTwo = "1";
+            }
+            else
+            {
+                if (_Value[1] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 3)
+        {
+            if (m_Musk1)
+            {
+
+                RestThr = "1";
+            }
+            else
+            {
+                if (_Value[2] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 4)
+        {
+            if (m_Musk2)
+            {
+                RestFor = "1";
+            }
+            else
+            {
+                if (_Value[3] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 5)
+        {
+
+            if (m_Musk3)
+            {
+
+                RestFiv = "1";
+            }
+            else
+            {
+                if (_Value[4] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 6)
+        {
+            if (m_Musk4)
+            {
+                RestSix = "1";
+            }
+            else
+            {
+                if (_Value[5] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 7)
+        {
+            if (m_Musk5)
+            {
+                RestSen = "1";
+            }
+            else
+            {
+                if (_Value[6] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 8)
+        {
+            if (m_Musk6)
+            {
+                RestEight = "1";
+            }
+            else
+            {
+                if (_Value[7] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index1 == 9)
+        {
+
+            if (m_Musk7)
+            {
+
+                RestNie = "1";
+            }
+            else
+            {
+                if (_Value[8] == '1')
+                {
+                    pass = true;
+                }
+            }
+
+        }
+        if (m_Index2 == 1)
+        {
+            if (m_Ischange1)
+            {
+                RestOne = "1";
+            }
+            else
+            {
+                if (_Value[0] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 2)
+        {
+            if (m_Ischange2)
+            {
+                RestTwo = "1";
+            }
+            else
+            {
+                if (_Value[1] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 3)
+        {
+            if (m_Musk1)
+            {
+
+                RestThr = "1";
+            }
+            else
+            {
+                if (_Value[2] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 4)
+        {
+            if (m_Musk2)
+            {
+                RestFor = "1";
+            }
+            else
+            {
+                if (_Value[3] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 5)
+        {
+
+            if (m_Musk3)
+            {
+
+                RestFiv = "1";
+            }
+            else
+            {
+                if (_Value[4] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 6)
+        {
+            if (m_Musk4)
+            {
+                RestSix = "1";
+            }
+            else
+            {
+                if (_Value[5] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 7)
+        {
+            if (m_Musk5)
+            {
+                RestSen = "1";
+            }
+            else
+            {
+                if (_Value[6] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 8)
+        {
+            if (m_Musk6)
+            {
+                RestEight = "1";
+            }
+            else
+            {
+                if (_Value[7] == '1')
+                {
+                    pass = true;
+                }
+
+            }
+
+        }
+        if (m_Index2 == 9)
+        {
+
+            if (m_Musk7)
+            {
+
+                RestNie = "1";
+            }
+            else
+            {
+                if (_Value[8] == '1')
+                {
+                    pass = true;
+                }
+            }
+
+        }
+
+        if (pass)
+        {
+            return GameData.LoadStageStar(GameData.LoadStage());
+        }
+        else
+        {
+            return RestOne + RestTwo + RestThr + RestFor + RestFiv + RestSix + RestSen + RestEight + RestNie;
+        }
+
+    }
+
+
+
+    // -------------------------------------------------------------
+    public void ScoreShine()
+    {
+        int temp = UIGame.Instance._Score;
+        UIGame.Instance.StartShine(m_Score, temp, temp, 0.4f);
+        SoundManager._instance.PlayingSound("SE_Ui_1002");
+
+
+    }
+
+    public void PerfectShine()
+    {
+        int temp = UIGame.Instance._Combo;
+        UIGame.Instance.StartShine(m_Perfect, temp, temp, 0.4f);
+        SoundManager._instance.PlayingSound("SE_Ui_1002");
+
+
+    }
+
+    public void GoldShine()
+    {
+        int temp = UIGame.Instance._PeopleRiceWatch;
+        UIGame.Instance.StartShine(m_TextGold, temp, temp, 0.4f);
+        SoundManager._instance.PlayingSound("SE_Ui_1002");
+
+    }
+    // -------------------------------------------------------------
+
+    public void PlayStar()
+    {
+
+        SoundManager._instance.PlayingSound("SE_Ui_1001");
+
+    }
+
+    public void SetEndlessResult(string _Score, string _Time)
+    {
+        m_EndlessScore.text = _Score;
+        m_EndlessTime.text = _Time;
+
+    }
+
+    public void Play(bool _IsWin)
+    {
+        GetMaxLevel();
+        if (GameData.LoadStageType() == 1)
+        {
+            m_Root3.SetActive(true);
+            SoundManager._instance.PlayBGM("SE_Ui_1006", false);
+
+        }
+        else if (_IsWin)
+        {
+            if (GameData.LoadStage() == maxLevel)
+            {
+                m_Root4.SetActive(true);
+            }
+            else
+            {
+                m_Root.SetActive(true);
+
+            }
+            m_StarEffect_1.SetActive(true);
+            SoundManager._instance.PlayBGM("SE_Ui_1006", false);
+
+
+        }
+        else
+        {
+            m_Root2.SetActive(true);
+            SoundManager._instance.PlayBGM("SE_Ui_1007", false);
+            m_Root2.GetComponent<Animator>().SetBool("IsLoser", true);
+
+        }
+
+    }
+
+    void GetMaxLevel()
+    {
+        for (int i = 0; i < ScreenConfig.readConfig.vCoinConfigs.Count; i++)
+        {
+            if (ScreenConfig.readConfig.vCoinConfigs[i].iStageID > maxLevel)
+            {
+                maxLevel = ScreenConfig.readConfig.vCoinConfigs[i].iStageID;
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// 底部菜单点击“下一关”
+    /// </summary>
+    public void BeNextLevel()
+    {
+        GetMaxLevel();
+
+        _OnPause = () =>
+        {
+            if (GameData.LoadStage() + 1 <= maxLevel && GameData.LoadStage() + 1 <= GameData.LoadGoStage())
+            {
+
+                GameData.SaveStage(GameData.LoadStage() + 1);
+
+                UIGame.Instance.IntiStage(1);
+
+                StopClick();
+
+            }
+            else
+            {
+                Application.LoadLevel(strNextLevelName);
+                SoundManager._instance.PlayBGM("BG_Ui_1004", true);
+            }
+
+
+        };
+
+        if (tempOn4 && _OnPause != null)
+        {
+            _OnPause();
+        }
+        tempOn4 = false;
+
+
+
+    }
+
+    /// <summary>
+    /// 最后一关点击“完成”
+    /// </summary>
+    public void TheEnd()
+    {
+        _OnPause = delegate
+        {
+
+            {
+                GameData.SaveRestart(1);
+
+                UIGame.Instance.IntiStage(0);
+            }
+        };
+
+        if (_OnPause != null)
+        {
+            _OnPause();
+        }
+    }
+
+    public delegate void OnPause();
+
+    /// <summary>
+    /// 底部菜单点击“回到主页面”
+    /// </summary>
+    public void BackHome()
+    {
+        _OnPause = () =>
+        {
+            GameData.SaveRestart(1);
+            UIGame.Instance.IntiStage(0);
+            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            GameData.SaveUIName(UIName.主菜单UI);
+            StopClick();
+        };
+
+        if (tempOn3 && _OnPause != null)
+        {
+            _OnPause();
+        }
+        tempOn3 = false;
+    }
+
+    /// <summary>
+    /// 底部菜单点击“回到试炼场”
+    /// </summary>
+    public void BackToLast()
+    {
+        _OnPause = () =>
+        {
+            GameData.SaveRestart(1);
+            GameData.SaveBackEndless(1);
+            UIGame.Instance.IntiStage(0);
+            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            StopClick();
+        };
+
+        if (tempOn5 && _OnPause != null)
+        {
+            _OnPause();
+        }
+        tempOn5 = false;
+    }
+
+    /// <summary>
+    /// 底部菜单点击“再次挑战”
+    /// </summary>
+    public void Again()
+    {
+        _OnPause = () =>
+        {
+            UIGame.Instance.IntiStage(1);
+            StopClick();
+        };
+
+        if (tempOn1 && _OnPause != null)
+        {
+            _OnPause();
+        }
+        tempOn1 = false;
+    }
+
+
+    /// <summary>
+    /// 底部菜单点击“更新装备”
+    /// </summary>
+    public void ResultGoToUpdateOnClick()
+    {
+        _OnPause = () =>
+        {
+            GameData.SaveRestart(1);
+            GameData.SaveBackUpdate(1);
+            UIGame.Instance.IntiStage(0);
+            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            StopClick();
+        };
+
+        if (tempOn2 && _OnPause != null)
+        {
+            _OnPause();
+        }
+        tempOn2 = false;
+    }
+
+    public void StopClick()
+    {
+        GameObject.Find("EventSystem").GetComponent<StandaloneInputModuleTwo>().enabled = false;
+    }
+
+
+
+}

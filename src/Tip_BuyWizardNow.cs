@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class Tip_BuyWizardNow : MonoBehaviour {
+    public GameObject m_Content;
+    private GameObject wizardButton;
+
+    public GameObject m_StageSelectHero;
+    public GameObject m_EndlessSelectHero;
+    public GameObject m_CoinLess;
+
+    public static Tip_BuyWizardNow instance;
+    private GameObject content;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+	void Start () {
+        content = transform.GetChild(0).gameObject;
+
+	}
+	
+	public void ShowTips () 
+    {
+        content.SetActive(true);
+	}
+
+    public void HideTips()
+    {
+        // MoveMouse runs after the delay, so it reads the StageSelect name saved below.
+        Invoke("MoveMouse", 0.01f);
+        content.SetActive(false);
+        GameData.SaveUIName(UIName.UIName_StageSelect);
+    }
+
+    public void OnDisable()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void MoveMouse()
+    {
+        // While m_CoinLess is shown, the cursor goes to the OK button of Tips_OpenStage_2 instead
+        // of the wizard.
+        if (!m_CoinLess.activeSelf)
+        {
+            // With both hero panels active the endless path wins; with neither, wizardButton keeps
+            // its earlier target.
+            if (m_StageSelectHero.activeSelf)
+            {
+                wizardButton = GameObject.Find("Canvas/UIControl/StageSelect/root/Button_Hero/root/Depth_4/Grid_HeroIcon/Button_Wizard").gameObject; ;
+            }
+
+            if (m_EndlessSelectHero.activeSelf)
+            {
+                wizardButton = GameObject.Find("Canvas/UIControl/ChallengeStage/root/Button_Hero/root/Depth_4/Grid_HeroIcon/Button_Wizard").gameObject;;
+            }
+        }
+        else
+        {
+            wizardButton = GameObject.Find("Canvas/UIControl/Tips_OpenStage_2/root/Image_Tips/Image_ok").gameObject;
+        }
+
+        if (GameData.LoadUIName() == UIName.UIName_StageSelect)
+        {
+            UIMouse.instance.MoveToGameObject(wizardButton);
+        }
+    }
+
+    public void ExitGame() 
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class Tip_UnlockAllLevel : MonoBehaviour {
+
+
+    public GameObject m_Content;
+    public GameObject m_StageSelectOriginalMousePosition;
+    public GameObject m_UpdateOriginalMousePositon;
+    public GameObject m_ShopOriginalMousePosion;
+    public GameObject m_EndlessMousePosition;
+
+    public static Tip_UnlockAllLevel instance;
+    private GameObject content;
+	void Start () {
+        // Assigned in Start, so instance is null until this object's first frame.
+        instance = this;
+        content = transform.GetChild(0).gameObject;
+
+	}
+	
+	public void ShowTips () 
+    {
+        content.SetActive(true);
+
+	}
+
+    public void HideTips()
+    {
+        // No screen name is saved, so the target follows the last screen saved. Any name other
+        // than the four listed leaves the cursor unmoved.
+        Invoke("MoveMouse", 0.01f);
+        content.SetActive(false);
+    }
+
+    /// <summary>
+    /// Also fires when a parent goes inactive; switching this object off keeps it hidden.
+    /// </summary>
+    public void OnDisable()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void MoveMouse()
+    {
+        if(GameData.LoadUIName() == UIName.UIName_StageSelect)
+        {
+
+			UIMouse.instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
+        }
+        else if(GameData.LoadUIName() == UIName.UIName_ChallengeStage)
+        {
+			UIMouse.instance.MoveToGameObject(m_EndlessMousePosition);
+        }
+        else if(GameData.LoadUIName() == UIName.UIName_Shop)
+        {
+			UIMouse.instance.MoveToGameObject(m_UpdateOriginalMousePositon);
+        }
+        else if(GameData.LoadUIName() == UIName.UIName_Buy)
+        {
+			UIMouse.instance.MoveToGameObject(m_ShopOriginalMousePosion);
+        }
+    }
+
+    public void ExitGame() 
+    {
+        Application.Quit();
+    }
+}

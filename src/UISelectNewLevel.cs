@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class UISelectNewLevel : MonoBehaviour {
+
+	public UIStageSelect m_UIStageSelect;
+
+
+
+	void OnEnable()
+	{
+		// Runs on every enable, 0.15 seconds of scaled time later.
+		Invoke("Function", 0.15f);
+	}
+
+	void Function()
+	{
+		m_UIStageSelect.GoNewLevelMouse();
+	}
+}
