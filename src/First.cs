@@ -89,7 +89,7 @@ public class First : MonoBehaviour {
     {
         m_HeroDialoge.text = text;
         m_HeroDialoge.gameObject.transform.parent.parent.gameObject.SetActive (true);
-        SDA.m_C_Action.SetGameObject (m_HeroDialoge.transform.parent.parent.gameObject.gameObject, false, 2.5f);
+        SDA.m_C_Action.SetGameObject (m_HeroDialoge.transform.parent.parent.gameObject.gameObject, false, false, 2.5f);
     }
 
     public void ShowBossDialoge (string text)
@@ -99,6 +99,7 @@ public class First : MonoBehaviour {
         // The bubble hides itself again 2.5 seconds later through SDA.m_C_Action.
         SDA.m_C_Action.SetGameObject (
             m_BossDialoge.transform.parent.parent.gameObject.gameObject, 
+            false, 
             false, 
             2.5f);
     }
@@ -285,7 +286,7 @@ public class First : MonoBehaviour {
             // Marks the tutorial as finished so Awake hides the tutorial hero on later runs.
             GameData.SaveRestart (1);
             GameData.SaveFirst (1);
-            UILoding.m_UILoding.LoadTestSence (0);
+            UILoding._instance.LoadTestSence (0);
             Time.timeScale = 0f;
         }
         isTouch = false;

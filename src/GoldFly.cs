@@ -45,7 +45,7 @@ public class GoldFly: MonoBehaviour
         // Extra time past the SmoothDamp smoothing time so the coin has nearly reached the target
         // before the count updates.
         yield return new WaitForSeconds(smoothTimey + 0.6f);
-        UIGame.m_UIGame.StartGoldShine(num);
+        UIGame.Instance.StartGoldShine(num);
         gameObject.SetActive(false);
     }
 

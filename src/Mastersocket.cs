@@ -66,7 +66,7 @@ public class Mastersocket : MonoBehaviour
         for (int i= Enemys.Count -1; i>=0; i--)
         {
             // 死与没死
-            if (Enemys[i].Hurt(CurrentHero.heroState.heroAttr.ATK, false, false))
+            if (Enemys[i].Hurt(CurrentHero.m_CurrentHero.HeroState.heroAttr.ATK, false, false))
             {
                 Enemys.RemoveAt(i); // 怪物死了返回true并移出列表，继续检测剩下的enemy。
             }
@@ -75,7 +75,7 @@ public class Mastersocket : MonoBehaviour
 		for (int i= Arrows.Count -1; i>=0; i--) {
 			if(Arrows[i].gameObject.activeSelf == false) 
 				continue;
-			Arrows[i].ReBound(CurrentHero.heroState.heroAttr.m_BeFlyArrowSpeed);
+			Arrows[i].ReBound(CurrentHero.m_CurrentHero.HeroState.heroAttr.m_BeFlyArrowSpeed);
 			Arrows.RemoveAt (i);
 		}
 

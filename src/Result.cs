@@ -449,7 +449,7 @@ public class Result : MonoBehaviour
             {
                 m_StarEffect_2.SetActive(true);
             };
-            SDA.Instance.SetAction(_Action, 0.15f, true);
+            SDA.m_C_Action.SetAction(_Action, 0.15f, true);
 
 
         }
@@ -544,7 +544,7 @@ public class Result : MonoBehaviour
             {
                 m_StarEffect_3.SetActive(true);
             };
-            SDA.Instance.SetAction(_Action, 0.1f, true);
+            SDA.m_C_Action.SetAction(_Action, 0.1f, true);
 
 
 
@@ -896,7 +896,7 @@ public class Result : MonoBehaviour
     {
         int temp = UIGame.Instance._Score;
         UIGame.Instance.StartShine(m_Score, temp, temp, 0.4f);
-        SoundManager._instance.PlayingSound("SE_Ui_1002");
+        SoundManager.Instance.PlayingSound("SE_Ui_1002");
 
 
     }
@@ -905,7 +905,7 @@ public class Result : MonoBehaviour
     {
         int temp = UIGame.Instance._Combo;
         UIGame.Instance.StartShine(m_Perfect, temp, temp, 0.4f);
-        SoundManager._instance.PlayingSound("SE_Ui_1002");
+        SoundManager.Instance.PlayingSound("SE_Ui_1002");
 
 
     }
@@ -914,7 +914,7 @@ public class Result : MonoBehaviour
     {
         int temp = UIGame.Instance._PeopleRiceWatch;
         UIGame.Instance.StartShine(m_TextGold, temp, temp, 0.4f);
-        SoundManager._instance.PlayingSound("SE_Ui_1002");
+        SoundManager.Instance.PlayingSound("SE_Ui_1002");
 
     }
     // -------------------------------------------------------------
@@ -922,7 +922,7 @@ public class Result : MonoBehaviour
     public void PlayStar()
     {
 
-        SoundManager._instance.PlayingSound("SE_Ui_1001");
+        SoundManager.Instance.PlayingSound("SE_Ui_1001");
 
     }
 
@@ -939,7 +939,7 @@ public class Result : MonoBehaviour
         if (GameData.LoadStageType() == 1)
         {
             m_Root3.SetActive(true);
-            SoundManager._instance.PlayBGM("SE_Ui_1006", false);
+            SoundManager.Instance.PlayBGM("SE_Ui_1006", false);
 
         }
         else if (_IsWin)
@@ -954,14 +954,14 @@ public class Result : MonoBehaviour
 
             }
             m_StarEffect_1.SetActive(true);
-            SoundManager._instance.PlayBGM("SE_Ui_1006", false);
+            SoundManager.Instance.PlayBGM("SE_Ui_1006", false);
 
 
         }
         else
         {
             m_Root2.SetActive(true);
-            SoundManager._instance.PlayBGM("SE_Ui_1007", false);
+            SoundManager.Instance.PlayBGM("SE_Ui_1007", false);
             m_Root2.GetComponent<Animator>().SetBool("IsLoser", true);
 
         }
@@ -970,11 +970,11 @@ public class Result : MonoBehaviour
 
     void GetMaxLevel()
     {
-        for (int i = 0; i < ScreenConfig.readConfig.vCoinConfigs.Count; i++)
+        for (int i = 0; i < ScreenConfig.s_instance.screenLevel.Count; i++)
         {
-            if (ScreenConfig.readConfig.vCoinConfigs[i].iStageID > maxLevel)
+            if (ScreenConfig.s_instance.screenLevel[i].m_level > maxLevel)
             {
-                maxLevel = ScreenConfig.readConfig.vCoinConfigs[i].iStageID;
+                maxLevel = ScreenConfig.s_instance.screenLevel[i].m_level;
             }
         }
     }
@@ -1002,7 +1002,7 @@ public class Result : MonoBehaviour
             else
             {
                 Application.LoadLevel(strNextLevelName);
-                SoundManager._instance.PlayBGM("BG_Ui_1004", true);
+                SoundManager.Instance.PlayBGM("BG_Ui_1004", true);
             }
 
 
@@ -1050,8 +1050,8 @@ public class Result : MonoBehaviour
         {
             GameData.SaveRestart(1);
             UIGame.Instance.IntiStage(0);
-            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
-            GameData.SaveUIName(UIName.主菜单UI);
+            SoundManager.Instance.PlayBGM("BG_Ui_1002", true);
+            GameData.SaveUIName(UIName.m_StageSelect);
             StopClick();
         };
 
@@ -1072,7 +1072,7 @@ public class Result : MonoBehaviour
             GameData.SaveRestart(1);
             GameData.SaveBackEndless(1);
             UIGame.Instance.IntiStage(0);
-            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            SoundManager.Instance.PlayBGM("BG_Ui_1002", true);
             StopClick();
         };
 
@@ -1112,7 +1112,7 @@ public class Result : MonoBehaviour
             GameData.SaveRestart(1);
             GameData.SaveBackUpdate(1);
             UIGame.Instance.IntiStage(0);
-            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            SoundManager.Instance.PlayBGM("BG_Ui_1002", true);
             StopClick();
         };
 

@@ -38,12 +38,12 @@ public class StarOne : MonoBehaviour
 
     public void PlayShowScore()
     {
-        SoundManager._instance.PlayingSound("SE_Ui_1002");
+        SoundManager.Instance.PlayingSound("SE_Ui_1002");
     }
 
     public void FallStar()
     {
-        SoundManager._instance.PlayingSound("SE_Ui_1001");
+        SoundManager.Instance.PlayingSound("SE_Ui_1001");
 
     }
 
@@ -55,7 +55,7 @@ public class StarOne : MonoBehaviour
             UIGame.Instance.m_CursorHand.SetActive(true);
         }
         
-        SoundManager._instance.PlayingSound("SE_Key_1003");
+        SoundManager.Instance.PlayingSound("SE_Key_1003");
         
     }
 

@@ -27,10 +27,10 @@ public class TheEnd : MonoBehaviour
         if (canClick)
         {
             GameData.SaveRestart(1);
-            UILoding.instance.LoadTestSence(0);
+            UILoding._instance.LoadTestSence(0);
 
 
-            SoundManager._instance.PlayBGM("BG_Ui_1002", true);
+            SoundManager.Instance.PlayBGM("BG_Ui_1002", true);
             canClick = false;
         }
     }

@@ -39,7 +39,7 @@ public class Tip_AutoUseHero_3 : MonoBehaviour {
         BuyHeroInfo();
         Invoke("MoveMouse", 0.01f);
         // MoveMouse runs after the delay, so it sees this screen name.
-        GameData.SaveUIName(UIName.UIName_StageSelect);
+        GameData.SaveUIName(UIName.m_StageSelect);
     }
 
     public void BuyHeroInfo()
@@ -62,9 +62,9 @@ public class Tip_AutoUseHero_3 : MonoBehaviour {
 
     public void MoveMouse()
     {
-        if (GameData.LoadUIName() == UIName.UIName_StageSelect)
+        if (GameData.LoadUIName() == UIName.m_StageSelect)
         {
-            UIMouse.instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
+            UIMouse._instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
         }
     }
 

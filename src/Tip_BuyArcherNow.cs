@@ -30,7 +30,7 @@ public class Tip_BuyArcherNow : MonoBehaviour {
         // MoveMouse runs after the delay, so it reads the StageSelect name saved below.
         Invoke("MoveMouse", 0.01f);
         content.SetActive(false);
-        GameData.SaveUIName(UIName.UIName_StageSelect);
+        GameData.SaveUIName(UIName.m_StageSelect);
         
     }
 
@@ -61,9 +61,9 @@ public class Tip_BuyArcherNow : MonoBehaviour {
         {
             archerButton = GameObject.Find("Canvas/UIControl/Tips_OpenStage_2/root/Image_Tips/Image_ok").gameObject;
         }
-        if (GameData.LoadUIName() == UIName.UIName_StageSelect)
+        if (GameData.LoadUIName() == UIName.m_StageSelect)
         {
-			UIMouse.instance.MoveToGameObject(archerButton);
+			UIMouse._instance.MoveToGameObject(archerButton);
         }
     }
 

@@ -30,7 +30,7 @@ public class Tip_BuySecondHero : MonoBehaviour {
         // on m_UpdateOriginalMousePositon.
         Invoke("MoveMouse", 0.01f);
         content.SetActive(false);
-        GameData.SaveUIName(UIName.UIName_Shop);
+        GameData.SaveUIName(UIName.m_Update);
     }
 
     /// <summary>
@@ -43,21 +43,21 @@ public class Tip_BuySecondHero : MonoBehaviour {
 
     public void MoveMouse()
     {
-        if(GameData.LoadUIName() == UIName.UIName_StageSelect)
+        if(GameData.LoadUIName() == UIName.m_StageSelect)
         {
-			UIMouse.instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
+			UIMouse._instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_ChallengeStage)
+        else if(GameData.LoadUIName() == UIName.m_ChallengeStage)
         {
-			UIMouse.instance.MoveToGameObject(m_EndlessMousePosition);
+			UIMouse._instance.MoveToGameObject(m_EndlessMousePosition);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_Shop)
+        else if(GameData.LoadUIName() == UIName.m_Update)
         {
-			UIMouse.instance.MoveToGameObject(m_UpdateOriginalMousePositon);
+			UIMouse._instance.MoveToGameObject(m_UpdateOriginalMousePositon);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_Buy)
+        else if(GameData.LoadUIName() == UIName.m_Shop)
         {
-			UIMouse.instance.MoveToGameObject(m_ShopOriginalMousePosion);
+			UIMouse._instance.MoveToGameObject(m_ShopOriginalMousePosion);
         }
     }
 

@@ -33,14 +33,14 @@ public class Tip_SDK : MonoBehaviour {
 	/// where it is.
 	/// </summary>
 	void MoveMouse(){
-		if (GameData.LoadUIName () == UIName.StageChoose) {
-			UIMouse.S_Instance.MoveToGameObject (m_StageSelectOriginalMousePosition);
-		} else if (GameData.LoadUIName () == UIName.Endless) {
-			UIMouse.S_Instance.MoveToGameObject (m_EndlessMousePosition);
-		} else if (GameData.LoadUIName () == UIName.Update) {
-			UIMouse.S_Instance.MoveToGameObject (m_UpdateOriginalMousePositon);
-		} else if (GameData.LoadUIName () == UIName.Shop) {
-			UIMouse.S_Instance.MoveToGameObject (m_ShopOriginalMousePosion);
+		if (GameData.LoadUIName () == UIName.m_StageSelect) {
+			UIMouse._instance.MoveToGameObject (m_StageSelectOriginalMousePosition);
+		} else if (GameData.LoadUIName () == UIName.m_ChallengeStage) {
+			UIMouse._instance.MoveToGameObject (m_EndlessMousePosition);
+		} else if (GameData.LoadUIName () == UIName.m_Update) {
+			UIMouse._instance.MoveToGameObject (m_UpdateOriginalMousePositon);
+		} else if (GameData.LoadUIName () == UIName.m_Shop) {
+			UIMouse._instance.MoveToGameObject (m_ShopOriginalMousePosion);
 		}
 
 	}

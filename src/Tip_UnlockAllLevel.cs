@@ -42,22 +42,22 @@ public class Tip_UnlockAllLevel : MonoBehaviour {
 
     public void MoveMouse()
     {
-        if(GameData.LoadUIName() == UIName.UIName_StageSelect)
+        if(GameData.LoadUIName() == UIName.m_StageSelect)
         {
 
-			UIMouse.instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
+			UIMouse._instance.MoveToGameObject(m_StageSelectOriginalMousePosition);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_ChallengeStage)
+        else if(GameData.LoadUIName() == UIName.m_ChallengeStage)
         {
-			UIMouse.instance.MoveToGameObject(m_EndlessMousePosition);
+			UIMouse._instance.MoveToGameObject(m_EndlessMousePosition);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_Shop)
+        else if(GameData.LoadUIName() == UIName.m_Update)
         {
-			UIMouse.instance.MoveToGameObject(m_UpdateOriginalMousePositon);
+			UIMouse._instance.MoveToGameObject(m_UpdateOriginalMousePositon);
         }
-        else if(GameData.LoadUIName() == UIName.UIName_Buy)
+        else if(GameData.LoadUIName() == UIName.m_Shop)
         {
-			UIMouse.instance.MoveToGameObject(m_ShopOriginalMousePosion);
+			UIMouse._instance.MoveToGameObject(m_ShopOriginalMousePosion);
         }
     }
 

@@ -24,6 +24,8 @@ public class UIButtonControl : MonoBehaviour ,ISelectHandler{
 
 	public bool m_boolIsAd = false;
 	public int m_intViewIndex = 0;
+	public int m_Stage;
+	public bool m_beflag;
 
 	public GameObject m_NewLevel;
 	public GameObject m_LockLevel;
@@ -134,7 +136,7 @@ public class UIButtonControl : MonoBehaviour ,ISelectHandler{
 	/// s and the looping background music returns at 3 s.
 	/// </summary>
 	public void UnlockEffect(){
-		if (GameData.LoadUIName () == UIName.StageChoose) {
+		if (GameData.LoadUIName () == UIName.m_StageSelect) {
 			m_UnlockEffect.SetActive (true);
 			Invoke ("StopUnlockEffect", 3f);
 			Invoke ("PlayBGAudio", 3f);
@@ -146,10 +148,10 @@ public class UIButtonControl : MonoBehaviour ,ISelectHandler{
 		m_UnlockEffect.SetActive (false);
 	}
 	void PlayUnlockAudio(){
-		SoundManager.S_Instance.PlayBGM ("SE_Ui_1003",false);
+		SoundManager.Instance.PlayBGM ("SE_Ui_1003",false);
 	}
 	void PlayBGAudio(){
-		SoundManager.S_Instance.PlayBGM ("BG_Ui_1002",true);
+		SoundManager.Instance.PlayBGM ("BG_Ui_1002",true);
 	}
 
 }

@@ -81,16 +81,16 @@ public class UIButtonHeroLoad : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps the largest stageID ever seen; the value is never reset, so it can only grow while
+    /// Keeps the largest stage level ever seen; the value is never reset, so it can only grow while
     /// this object lives.
     /// </summary>
     private void GetMaxLevel()
     {
-        for (int i = 0; i < ScreenConfig.m_Instance.stageScreenInfos.Count; i++)
+        for (int i = 0; i < ScreenConfig.s_instance.screenLevel.Count; i++)
         {
-            if(ScreenConfig.m_Instance.stageScreenInfos[i].stageID>m_MaxStage)
+            if(ScreenConfig.s_instance.screenLevel[i].m_level>m_MaxStage)
             {
-                m_MaxStage = ScreenConfig.m_Instance.stageScreenInfos[i].stageID;
+                m_MaxStage = ScreenConfig.s_instance.screenLevel[i].m_level;
             }
         }
     }

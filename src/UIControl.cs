@@ -81,11 +81,11 @@ public class UIControl : MonoBehaviour
             }
             else if (m_TipSDK.activeSelf)
             {
-                Tip_SDK.m_Instance.HideTips();
+                Tip_SDK.S_Instance.HideTips();
             }
             else if (m_TipShowFirst.activeSelf)
             {
-                Tip_FirstShow.m_Instance.HideTips();
+                Tip_FirstShow.S_Instance.HideTips();
                 
             }
 			else if(m_TipSecond.activeSelf)
@@ -115,27 +115,27 @@ public class UIControl : MonoBehaviour
 
 	public void EscMoveMouse_Tip2()
 	{
-		Tip_OpenStage_2.m_Instance.MoveMouse();
+		Tip_OpenStage_2.instance.MoveMouse();
 	}
 	
 	public void EscMoveMouse_TipBuyStage()
 	{
-		Tip_UnlockNextLevel.m_Instance.MoveMouse();
+		Tip_UnlockNextLevel.instance.MoveMouse();
 	}
 	
 	public void EscMoveMouse_TipBuyAllStage()
 	{
-		Tip_UnlockAllLevel.m_Instance.MoveMouse();
+		Tip_UnlockAllLevel.instance.MoveMouse();
 	}
 	
 	public void EscMoveMouse_TipBuyWizard()
 	{
-		Tip_BuyThirdHero.m_Instance.MoveMouse();
+		Tip_BuyThirdHero.instance.MoveMouse();
 	}
 
 	public void EscMoveMouse_TipBuyArcher()
 	{
-		Tip_BuySecondHero.m_Instance.MoveMouse();
+		Tip_BuySecondHero.instance.MoveMouse();
 	}
 
     /// <summary>

@@ -15,8 +15,8 @@ public class UIEndlessMode : MonoBehaviour
 
     void Start()
     {
-        ReturnName = UIName.MainUI;
-        UIControl.Instance.AddUI(ReturnName, ReturnUI);
+        ReturnName = UIName.m_ChallengeStage;
+        UIControl.m_Instance.AddUI(ReturnName, ReturnUI);
         m_EndlessMaxTime.text = GameData.LoadEndlessMaxTime();
         m_EndlessMaxScore.text = GameData.LoadEndlessMaxScore();
         m_EndlessMaxWave.text = GameData.LoadEndlessMaxWave();
@@ -49,7 +49,7 @@ public class UIEndlessMode : MonoBehaviour
             }
             else
             {
-                Tip_BuyArcherNow.Instance.ShowTips();
+                Tip_BuyArcherNow.instance.ShowTips();
             }
         });
         m_Button_Wizard.onClick.AddListener(() =>
@@ -61,7 +61,7 @@ public class UIEndlessMode : MonoBehaviour
             }
             else
             {
-                Tip_BuyWizardNow.Instance.ShowTips();
+                Tip_BuyWizardNow.instance.ShowTips();
             }
         });
 
@@ -78,7 +78,7 @@ public class UIEndlessMode : MonoBehaviour
         // The stage type must be saved before loading, because the battle scene reads it back to
         // choose endless behaviour.
         GameData.SaveStageType((int)GameMode.Endless);
-        UILoding.Instance.LoadTestSence((int)SceNameList.MainScene);
+        UILoding._instance.LoadTestSence((int)SceNameList.MainScene);
     }
 
     private void Update()
@@ -94,22 +94,22 @@ public class UIEndlessMode : MonoBehaviour
     {
         SoundManager.Instance.PlayingSound("SE_Key_1002");
         GameData.SaveStageType((int)GameMode.Endless);
-        UILoding.Instance.LoadTestSence((int)SceNameList.MainScene);
+        UILoding._instance.LoadTestSence((int)SceNameList.MainScene);
     }
 
     public void ReturnUI()
     {
-        // With the hero panel open, returning goes to MainUI, otherwise to MainMenu; the saved
+        // With the hero panel open, returning stays on endless, otherwise goes to stage select; the saved
         // name records where the player ended up.
         if (m_ButtonHero.activeSelf)
         {
-            UIControl.Instance.ShowUI(UIName.MainUI, true);
-            GameData.SaveUIName(UIName.MainUI);
+            UIControl.m_Instance.ShowUI(UIName.m_ChallengeStage, true);
+            GameData.SaveUIName(UIName.m_ChallengeStage);
         }
         else
         {
-            UIControl.Instance.ShowUI(UIName.MainMenu, true);
-            GameData.SaveUIName(UIName.MainMenu);
+            UIControl.m_Instance.ShowUI(UIName.m_StageSelect, true);
+            GameData.SaveUIName(UIName.m_StageSelect);
         }
     }
 }

@@ -53,8 +53,8 @@ public class UIHappyWheel : MonoBehaviour {
 	private DateTime m_currentDateTime;
 	public void ShowUIHappyWheel()
 	{
-		UIControl._instance.ShowUI(UIName.HAPPY_WHEEL_OUTER,false);
-		GameData.SaveUIName(UIName.HAPPY_WHEEL_OUTER);
+		UIControl.m_Instance.ShowUI(UIName.m_HappyWheel,false);
+		GameData.SaveUIName(UIName.m_HappyWheel);
 	}
 
 	void Start()
@@ -69,8 +69,8 @@ public class UIHappyWheel : MonoBehaviour {
 		SetFreeDateTime ();
 		RefreshGold();
 		//注册返回界面
-		m_strCurUIName=UIName.HAPPY_WHEEL_OUTER;
-		UIControl._instance.AddUI(m_strCurUIName,ReturnUI);
+		m_strCurUIName=UIName.m_HappyWheel;
+		UIControl.m_Instance.AddUI(m_strCurUIName,ReturnUI);
 		// The first check runs after 1 second, then hourly, so a due free spin can appear up to an
 		// hour late.
 		InvokeRepeating ("CheckRefreshFreeLottery", 1f, 3600f);//1小时检查一次
@@ -83,12 +83,12 @@ public class UIHappyWheel : MonoBehaviour {
 	{
 		if(flag&&m_dudio)
 		{
-			UIControl._instance.ShowUI(UIName.HAPPY_WHEEL_OUTER, false);
+			UIControl.m_Instance.ShowUI(UIName.m_HappyWheel, false);
 			SoundManager.Instance.PlayBGM("BG_Ui_1005",true);;
 		}
 		else if(flag==false)
 		{
-			UIControl._instance.ShowUI(UIName.UI_GAME,false);
+			UIControl.m_Instance.ShowUI(UIName.m_StageSelect,false);
 			SoundManager.Instance.PlayBGM("BG_Ui_1002",true);
 		}
 
@@ -227,7 +227,7 @@ public class UIHappyWheel : MonoBehaviour {
 			
 			SetLightFlash(false);
 
-			if(GameData.LoadUIName()==UIName.HAPPY_WHEEL_OUTER)
+			if(GameData.LoadUIName()==UIName.m_HappyWheel)
 			{
 				m_LotteryTips.gameObject.SetActive(true);
 			}

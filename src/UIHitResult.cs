@@ -10,15 +10,15 @@ public class UIHitResult : MonoBehaviour
 	public Text m_MissCount1;//1P miss 次数
 
 	/// <summary>
-	/// Re-read on every show. Needs UIGame._instance to exist. Miss shows m_FailNumber.
+	/// Re-read on every show. Needs UIGame.Instance to exist. Miss shows m_FailNumber.
 	/// </summary>
 	void OnEnable()
 	{
-		m_PerfectCount1.text = UIGame._instance.m_PerfectNumber.ToString();
-		m_GreatCount1.text = UIGame._instance.m_GreatNumber.ToString();
-		m_NiceCount1.text = UIGame._instance.m_NiceNumber.ToString();
-		m_GoodCount1.text = UIGame._instance.m_GoodNumber.ToString();
-		m_MissCount1.text = UIGame._instance.m_FailNumber.ToString();
+		m_PerfectCount1.text = UIGame.Instance.m_PerfectNumber.ToString();
+		m_GreatCount1.text = UIGame.Instance.m_GreatNumber.ToString();
+		m_NiceCount1.text = UIGame.Instance.m_NiceNumber.ToString();
+		m_GoodCount1.text = UIGame.Instance.m_GoodNumber.ToString();
+		m_MissCount1.text = UIGame.Instance.m_FailNumber.ToString();
 
 	
 	}

@@ -48,18 +48,18 @@ public class UILogin : MonoBehaviour
 			GameData.SaveRestart(0);
 			if(GameData.LoadBackEndless() == 1) //闯关无尽模式
 			{
-				UIControl._instance.ShowUI(UIName.UI_ENDLESS_CHALLENGE,true);
+				UIControl.m_Instance.ShowUI(UIName.m_ChallengeStage,true);
 				GameData.SaveBackEndless(0);
 			}
 			else if (GameData.LoadBackUpdate() == 1)// 从升级界面返回
 			{
-				UIControl._instance.ShowUI(UIName.UI_CHOOSE_HERO,true);
+				UIControl.m_Instance.ShowUI(UIName.m_Update,true);
 				GameData.SaveBackUpdate(0);
-				GameData.SaveUIName(UIName.UI_CHOOSE_HERO);
+				GameData.SaveUIName(UIName.m_Update);
 			}
 			else
 			{
-				UIControl._instance.ShowUI(UIName.UI_GAME,true);
+				UIControl.m_Instance.ShowUI(UIName.m_StageSelect,true);
 
 				//生成提示
 				if(GameData.LoadFirstGame()==0)
@@ -71,7 +71,7 @@ public class UILogin : MonoBehaviour
 					if( action ==null)
 					{
 						action =()=> {
-							Tip_FirstShow.m_Intance.ShowTips();
+							Tip_FirstShow.S_Instance.ShowTips();
 						};
 					}
 					TaskFast.AddTask(tempTime,action);
@@ -79,8 +79,8 @@ public class UILogin : MonoBehaviour
 				}
 			}
 		}
-		m_strUIName = UIName.UI_GAME_LOGINSTART;
-		UIControl._instance.AddUI(m_strUIName,ExitOnClick);
+		m_strUIName = UIName.m_Login;
+		UIControl.m_Instance.AddUI(m_strUIName,ExitOnClick);
 		count++;
 		if(count == 1)
 		{
@@ -108,12 +108,12 @@ public class UILogin : MonoBehaviour
 				if(GameData.LoadFirstLogin()==0)
 				{
 					GameData.SaveFirstLogin(1);
-					GameData.SaveUIName(UIName.HAPPY_WHEEL_OUTER);
-					UIControl._instance.ShowUI(UIName.HAPPY_WHEEL_OUTER, false);
+					GameData.SaveUIName(UIName.m_HappyWheel);
+					UIControl.m_Instance.ShowUI(UIName.m_HappyWheel, false);
 				}
 				else
 				{
-					UIControl._instance.ShowUI(UIName.UI_GAME, true);
+					UIControl.m_Instance.ShowUI(UIName.m_StageSelect, true);
 				}
 
 				//添加云层

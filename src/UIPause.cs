@@ -23,13 +23,13 @@ public class UIPause : MonoBehaviour {
 
 	public void IsShowPause()
 	{
-		if(UIGame._instance.m_CanPause)
+		if(UIGame.Instance.m_CanPause)
 		{
 			m_Tips.SetActive(false);
 			if(!gameObj.activeSelf)
 			{
 				gameObj.SetActive(true);
-				UIGame._instance.m_CursorHand.SetActive(true);
+				UIGame.Instance.m_CursorHand.SetActive(true);
 
 				// Invoke runs on scaled time, so timeScale must be above 0 when it is scheduled.
 				// The freeze comes a frame later.
@@ -38,7 +38,7 @@ public class UIPause : MonoBehaviour {
 			else
 			{
 				gameObj.SetActive(false);
-				UIGame._instance.m_CursorHand.SetActive(false);
+				UIGame.Instance.m_CursorHand.SetActive(false);
 
 				Time.timeScale=1f;
 			}
@@ -77,7 +77,7 @@ public class UIPause : MonoBehaviour {
 		ShowTips();
 		onPause =()=> {
 			GameData.SaveRestart(1);
-			UIGame._instance.IntiStage(0);
+			UIGame.Instance.IntiStage(0);
 			StopClick();
 		};
 	}
@@ -91,7 +91,7 @@ public class UIPause : MonoBehaviour {
 	{
 		ShowTips();
 		onPause =()=> {
-			UIGame._instance.IntiStage(1);
+			UIGame.Instance.IntiStage(1);
 			StopClick();
 		};
 	}

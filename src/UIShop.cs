@@ -38,16 +38,16 @@ public class UIShop : MonoBehaviour
     {
 		// Callbacks are wired in Awake so they are in place before any purchase button can be
 		// pressed; each assignment replaces any earlier handler.
-		Pay.Add_2100 = new System.Action(SuccessAddCoin);
-		Pay.Add_10800 = new System.Action(SuccessAddCoin_2);
-		Pay.OnBuySuperSkill = new System.Action(SuccessSuperSkill);
+		Pay.SmallCoinAct = new System.Action(SuccessAddCoin);
+		Pay.BigCoinAct = new System.Action(SuccessAddCoin_2);
+		Pay.SuperSkillAct = new System.Action(SuccessSuperSkill);
 
     }
 
 	void Start()
     {
-        UI = UIName.UIShop;
-        UIControl.Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
+        UI = UIName.m_Shop;
+        UIControl.m_Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
         if (GameData.LoadUnlockAllLevel() == 1)
         {
             m_UnlockAllLevel.GetComponent<Button>().interactable = false;
@@ -59,7 +59,7 @@ public class UIShop : MonoBehaviour
 
 	public void ReturnUI()
     {
-        Tips.Instance.ShowTips();
+        Tips.S_Instance.ShowTips();
     }
 
 	public void AddCoin()
@@ -120,7 +120,7 @@ public class UIShop : MonoBehaviour
 
     public void UnlockAllLevelTip()
     {
-        Tip_UnlockAllLevel.Instance.ShowTips();
+        Tip_UnlockAllLevel.instance.ShowTips();
     }
 
 	public void SuperSkill()
@@ -182,11 +182,11 @@ public class UIShop : MonoBehaviour
         // The buy tip shows when either coins or stars suffice; otherwise the stage tip is shown.
         if (GameData.LoadCoin() >= i || GameData.LoadStarSumCount() >= m_iStarCountAsk)
         {
-            Tip_BuySecondHero.Instance.ShowTips();
+            Tip_BuySecondHero.instance.ShowTips();
         }
         else
         {
-            Tip_OpenStage_2.Instance.ShowTips();
+            Tip_OpenStage_2.instance.ShowTips();
         }
     }
 
@@ -225,11 +225,11 @@ public class UIShop : MonoBehaviour
         int i = int.Parse(m_TextBuyThireHero.text);
         if (GameData.LoadCoin() >= i || GameData.LoadStarSumCount() >= m_iStarCountAsk_2)
         {
-            Tip_BuyThirdHero.Instance.ShowTips();
+            Tip_BuyThirdHero.instance.ShowTips();
         }
         else
         {
-            Tip_OpenStage_2.Instance.ShowTips();
+            Tip_OpenStage_2.instance.ShowTips();
         }
     }
 

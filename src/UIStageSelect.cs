@@ -50,8 +50,8 @@ public class UIStageSelect : MonoBehaviour
     {
         // A collection is forced on entering this screen.
         System.GC.Collect();
-		UI = UIName.UIStageSelect;
-        UIControl.Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
+		UI = UIName.m_StageSelect;
+        UIControl.m_Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
 		contentTrans = m_Content.transform;
         defPoint = m_Content.transform.localPosition;
         // Buttons are built after 0.1 s, so contentTrans has no level children before then.
@@ -64,10 +64,10 @@ public class UIStageSelect : MonoBehaviour
     public void StageSelectOnClick()
     {
         SoundManager.Instance.PlayingSound("SE_Key_1002");
-        UIControl.Instance.ShowUI(UIName.UIStageSelect,true);
+        UIControl.m_Instance.ShowUI(UIName.m_StageSelect,true);
         // Delayed 0.15 s so the shown screen is active before the cursor and scroll are set.
         Invoke("GoNewLevelMouse", 0.15f);
-        GameData.SaveUIName(UIName.UIStageSelect);
+        GameData.SaveUIName(UIName.m_StageSelect);
         
     }
 
@@ -77,8 +77,8 @@ public class UIStageSelect : MonoBehaviour
     public void StrengthenAbilitOnClick()
     {
          SoundManager.Instance.PlayingSound("SE_Key_1002");
-        UIControl.Instance.ShowUI(UIName.UIArtifactForge, false);
-        GameData.SaveUIName(UIName.UIArtifactForge);
+        UIControl.m_Instance.ShowUI(UIName.m_Update, false);
+        GameData.SaveUIName(UIName.m_Update);
        
     }
 
@@ -88,15 +88,15 @@ public class UIStageSelect : MonoBehaviour
 	public void EndlessModeOnClick()
 	{
         SoundManager.Instance.PlayingSound("SE_Key_1002");
-        UIControl.Instance.ShowUI(UIName.UIWeek, true);
-        GameData.SaveUIName(UIName.UIWeek);
+        UIControl.m_Instance.ShowUI(UIName.m_ChallengeStage, true);
+        GameData.SaveUIName(UIName.m_ChallengeStage);
     }
 
     public void GoldHouseOnClick()
     {
         SoundManager.Instance.PlayingSound("SE_Key_1002");
-        UIControl.Instance.ShowUI(UIName.UIShop,false);
-        GameData.SaveUIName(UIName.UIShop);
+        UIControl.m_Instance.ShowUI(UIName.m_Shop,false);
+        GameData.SaveUIName(UIName.m_Shop);
     }
     /// <summary>
     /// 返回上一界面
@@ -107,7 +107,7 @@ public class UIStageSelect : MonoBehaviour
         // Update.
         if (!m_ButtonHero.activeSelf) 
         {
-            Tips.Instance.ShowTips();
+            Tips.S_Instance.ShowTips();
         }
      
 	}
@@ -231,9 +231,9 @@ public class UIStageSelect : MonoBehaviour
 
     public void OnSelectLevelRoll(object idx,UIButtonControl button)
     {
-        if (UIButtonHeroLoad.Instance)
+        if (UIButtonHeroLoad.m_Instance)
         {
-            UIButtonHeroLoad.Instance.LoadLevelInfo((int)idx, button);
+            UIButtonHeroLoad.m_Instance.LoadLevelInfo((int)idx, button);
             ByLevelShowBtnArrow(button.m_Stage);
             // Pages scroll right when the cursor lands on a stage ending in 1 or 6 past 10; stage
             // 21 gives 21/5=4, even, so page 3.
@@ -297,11 +297,11 @@ public class UIStageSelect : MonoBehaviour
 		{
 			if (GameData.LoadCoin()>=ButtonToGOLD)                          //解锁关卡
 			{
-                Tip_UnlockNextLevel.Instance.ShowTips();
+                Tip_UnlockNextLevel.instance.ShowTips();
 			}
 			else
 			{
-                Tip_OpenStage_2.Instance.ShowTips();
+                Tip_OpenStage_2.instance.ShowTips();
 			}
 		}
 		else if (!button.m_LockLevel.activeSelf) //进入关卡
@@ -327,7 +327,7 @@ public class UIStageSelect : MonoBehaviour
                     }
                     else
                     {
-                             Tip_BuyArcherNow.Instance.ShowTips();
+                             Tip_BuyArcherNow.instance.ShowTips();
                     }                	
 				}); 
 				m_Button_Wizard.onClick.AddListener(() => { 
@@ -338,7 +338,7 @@ public class UIStageSelect : MonoBehaviour
 					}
 					else
 					{
-                        Tip_BuyWizardNow.Instance.ShowTips();
+                        Tip_BuyWizardNow.instance.ShowTips();
 					}
 				}); 
 			}
@@ -360,7 +360,7 @@ public class UIStageSelect : MonoBehaviour
 		// Stage type 0 marks a normal stage-select run.
 		GameData.SaveStage((int)ids);
 		GameData.SaveStageType(0);
-		UILoding.Instance.LoadTestSence(1);
+		UILoding._instance.LoadTestSence(1);
     }
 
 	public void GoNewLevelMouse()
@@ -399,14 +399,14 @@ public class UIStageSelect : MonoBehaviour
 			if (m_Content.transform.GetChild(i-1).GetComponent<UIButtonControl>().m_Stage == levListInt && levListInt <= maxLev)
 			{
 
-				UIMouse.Instance.MoveToGameObject(contentTrans.GetChild(i-1).gameObject);  //找到当前最大可达关卡移动至此
+				UIMouse._instance.MoveToGameObject(contentTrans.GetChild(i-1).gameObject);  //找到当前最大可达关卡移动至此
 				break;                                                                   //结束循环
 			}
             else if (levListInt > maxLev)
             {
 
                 // With every stage cleared the cursor goes to the last button in layout order.
-                UIMouse.Instance.MoveToGameObject(contentTrans.GetChild(maxLev - 1).gameObject);  //找到当前最大可达关卡移动至此
+                UIMouse._instance.MoveToGameObject(contentTrans.GetChild(maxLev - 1).gameObject);  //找到当前最大可达关卡移动至此
                 break;                                                                   //结束循环
             }
 		}
@@ -590,7 +590,7 @@ public class UIStageSelect : MonoBehaviour
 
 			object idx = new object();
 			idx = haveShowLevel;
-            btn_level.GetComponent<UIButtonControl>().rollingFunction.AddListener(() =>
+            btn_level.GetComponent<UIButtonControl>().onSelect.AddListener(() =>
             {
 				OnSelectLevelRoll(idx, level);
 			});
@@ -622,7 +622,7 @@ public class UIStageSelect : MonoBehaviour
 
    private void DisplayFirstShow()
    {
-       Tip_FirstShow.Instance.ShowTips();
+       Tip_FirstShow.S_Instance.ShowTips();
 
    }
 

@@ -94,7 +94,7 @@ public class UIStarRemind : MonoBehaviour
     {
         // Uses UIGame's m_IsRevive as the done flag rather than a field of this class, so it is
         // set here once the goal is met.
-        if (reviveCount == 0 && !UIGame.ࠐ.m_IsRevive && target < 0)
+        if (reviveCount == 0 && !UIGame.Instance.m_IsRevive && target < 0)
         {
             if (this.m_StarCount == 0)
             {
@@ -105,7 +105,7 @@ public class UIStarRemind : MonoBehaviour
             {
                 this.m_Text2.text = this.UseRevive(target);
             }
-            UIGame.ࠐ.m_IsRevive = true;
+            UIGame.Instance.m_IsRevive = true;
             this.m_HasNewCondition = true;
         }
         this.DisplayStarWhenWin();
@@ -183,18 +183,18 @@ public class UIStarRemind : MonoBehaviour
         {
             this.m_StarCount = 2;
             this.m_HasNewCondition = false;
-            SDA.adu.SetGameObject(UIGame.ࠐ.m_ObjFirstStar, false, true, 0f);
+            SDA.m_C_Action.SetGameObject(UIGame.Instance.m_ObjFirstStar, false, true, 0f);
         }
         if (this.m_StarCount == 2 && this.m_HasNewCondition)
         {
             this.m_StarCount = 3;
             this.m_HasNewCondition = false;
-            SDA.adu.SetGameObject(UIGame.ࠐ.m_ObjSecondStar, false, true, 0f);
+            SDA.m_C_Action.SetGameObject(UIGame.Instance.m_ObjSecondStar, false, true, 0f);
         }
         // At 3 with a pending goal, only the first star is shown again and the flag stays set.
         if (this.m_StarCount == 3 && this.m_HasNewCondition)
         {
-            SDA.adu.SetGameObject(UIGame.ࠐ.m_ObjFirstStar, false, true, 0f);
+            SDA.m_C_Action.SetGameObject(UIGame.Instance.m_ObjFirstStar, false, true, 0f);
         }
     }
 
@@ -268,14 +268,14 @@ public class UIStarRemind : MonoBehaviour
             this.m_Animator.Play(Animator.StringToHash("StarRemind 1"));
             this.m_StarCount = 2;
             this.m_HasNewCondition = false;
-            SDA.adu.SetGameObject(UIGame.ࠐ.m_ObjFirstStar, false, true, 2f);
+            SDA.m_C_Action.SetGameObject(UIGame.Instance.m_ObjFirstStar, false, true, 2f);
         }
         if (this.m_StarCount == 2 && this.m_HasNewCondition)
         {
             this.m_Animator.Play(Animator.StringToHash("StarRemind 2"));
             this.m_StarCount = 3;
             this.m_HasNewCondition = false;
-            SDA.adu.SetGameObject(UIGame.ࠐ.m_ObjSecondStar, false, true, 2f);
+            SDA.m_C_Action.SetGameObject(UIGame.Instance.m_ObjSecondStar, false, true, 2f);
         }
     }
 
@@ -289,28 +289,28 @@ public class UIStarRemind : MonoBehaviour
         {
             if (this.m_StarCount == 1)
             {
-                UIGame.ࠐ.m_ObjFirstStar.SetActive(true);
+                UIGame.Instance.m_ObjFirstStar.SetActive(true);
                 this.m_StarCount = 2;
                 this.m_HasNewCondition = true;
             }
             else if (this.m_StarCount == 2)
             {
-                UIGame.ࠐ.m_ObjSecondStar.SetActive(true);
+                UIGame.Instance.m_ObjSecondStar.SetActive(true);
                 this.m_StarCount = 3;
                 this.m_HasNewCondition = true;
             }
             else if (this.m_StarCount == 3)
             {
-                UIGame.ࠐ.m_ObjThirdStar.SetActive(true);
+                UIGame.Instance.m_ObjThirdStar.SetActive(true);
             }
             else if (this.m_StarCount == 0)
             {
-                UIGame.ࠐ.m_ObjFirstStar.SetActive(true);
+                UIGame.Instance.m_ObjFirstStar.SetActive(true);
                 this.m_StarCount = 1;
                 this.m_HasNewCondition = true;
             }
         };
-        SDA.adu.SetAction(showStar, 0.3f, false);
+        SDA.m_C_Action.SetAction(showStar, 0.3f, false);
     }
 
     private string Score(int score)

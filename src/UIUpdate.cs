@@ -75,9 +75,10 @@ public class UIUpdate : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        count = HeroValue.Instance.arryHero_1.Count;
-        count2 = HeroValue.Instance.arryHero_2.Count;
-        count3 = HeroValue.Instance.arryHero_3.Count;
+        UIControl.m_Instance.AddUI(UIName.m_Update, ReturnUI);
+        count = HeroValue.m_Instance.arryHero_1.Count;
+        count2 = HeroValue.m_Instance.arryHero_2.Count;
+        count3 = HeroValue.m_Instance.arryHero_3.Count;
         Count = PrincessValue.Instance.princess.Count;
 
         StartCoroutine(ChangeAll());
@@ -136,6 +137,15 @@ public class UIUpdate : MonoBehaviour {
     }
 
     /// <summary>
+    /// Back from the upgrade screen goes to stage select.
+    /// </summary>
+    public void ReturnUI()
+    {
+        UIControl.m_Instance.ShowUI(UIName.m_StageSelect, true);
+        GameData.SaveUIName(UIName.m_StageSelect);
+    }
+
+    /// <summary>
     /// Points the shared value and cost labels at the chosen hero's panel by hierarchy path.
     /// Renaming any node in these paths makes Find return null and GetComponent throw. A slot
     /// outside 1–3 keeps the previous bindings.
@@ -173,18 +183,18 @@ public class UIUpdate : MonoBehaviour {
         int baseHpLevel = GameData.LoadBaseLevel();
 
 
-        HeroValue heroInstance = HeroValue.Instance;
+        HeroValue heroInstance = HeroValue.m_Instance;
         // Attack and health levels are separate, so the attack-level entry is copied and its
         // health is replaced by the health-level entry's. For example, attack 3 and health 5 show
         // the attack from entry 3 and the health from entry 5.
         HeroValueInfo heroInfo = new HeroValueInfo(heroInstance.GetHeroValueInfo(heroSlot,heroAtkLevel));
-        heroInfo.currentHpVal = heroInstance.GetHeroValueInfo(heroSlot, heroHpLevel).currentHpVal;//找出英雄分别对应 的生命值等级和攻击值等级
+        heroInfo.hp = heroInstance.GetHeroValueInfo(heroSlot, heroHpLevel).hp;//找出英雄分别对应 的生命值等级和攻击值等级
         // Castle levels start at 1, so level 1 reads entry 0; a stored level of 0 would index -1
         // and throw.
         float currentBaseHp = PrincessValue.Instance.princess[baseHpLevel-1].currentMaxHpVal;//找出对应公主生命值等级
 
-        int atkValue = heroInfo.currentAtkVal;
-        int hpValue = heroInfo.currentHpVal;
+        int atkValue = heroInfo.attack;
+        int hpValue = heroInfo.hp;
         m_CurrentHeroAtk.text = atkValue.ToString();
 
         m_CurrentHeroHp.text = hpValue.ToString();
@@ -265,7 +275,7 @@ public class UIUpdate : MonoBehaviour {
         int heroHpLevel = GameData.LoadHeroHpLevel(heroSlot);
         int baseHpLevel = GameData.LoadBaseLevel();
 
-        HeroValue heroInstance = HeroValue.Instance;
+        HeroValue heroInstance = HeroValue.m_Instance;
         float currentBaseHp = PrincessValue.Instance.princess[baseHpLevel - 1].currentMaxHpVal;//找出对应公主生命值等级
 
         if (heroAtkLevel < count)
@@ -460,7 +470,7 @@ public class UIUpdate : MonoBehaviour {
         else
         {
             SoundManager.Instance.PlayingSound("SE_Key_1005");
-            Tip_OpenStage_2.Instance.ShowTips();//弹窗提示
+            Tip_OpenStage_2.instance.ShowTips();//弹窗提示
             return false;
         }
     }
