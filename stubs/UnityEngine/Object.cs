@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine.Events;
 
 namespace UnityEngine
@@ -62,13 +63,15 @@ namespace UnityEngine
 			return dst;
 		}
 
-		// Member-wise copy of the fields declared below Component, except [NonSerialized] ones, as Unity's
-		// serializer skips them (engine bookkeeping in Component is not copied either).
+		// Member-wise copy of what Unity's serializer copies: the public fields declared below Component, except
+		// [NonSerialized] ones, and the stand-in widgets' auto-property state (text, interactable, onClick...).
+		// Other private fields keep the values the new component was built with.
 		static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
 		{
 			for (Type t = src.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(dst, Remap(f.GetValue(src), map));
+					if ((f.IsPublic || f.IsDefined(typeof(CompilerGeneratedAttribute), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false))
+						f.SetValue(dst, Remap(f.GetValue(src), map));
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map)
