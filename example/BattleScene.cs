@@ -2,7 +2,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using static Build;
 
 public static class BattleScene
@@ -25,17 +24,7 @@ public static class BattleScene
 
 	public static void Build()
 	{
-		GameObject config = Root("Config");
-		Add<ScreenConfig>(config);
-		Add<HeroValue>(config);
-		Add<PrincessValue>(config);
-		Add<StageStar>(config);
-		Add<Lottery>(config);
-		Add<SoundManager>(Root("SoundManager"));
-		Add<SDA>(Root("SDA"));
-		GameObject es = Root("EventSystem");
-		Add<EventSystem>(es);
-		Add<StandaloneInputModuleTwo>(es);
+		Common();
 
 		UIGame game = Fill(Add<UIGame>(Root("UIGame")));
 		game.m_TextGold.text = "0";

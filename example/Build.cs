@@ -64,6 +64,22 @@ public static class Build
 
 	static readonly MethodInfo s_Add = typeof(Build).GetMethod("Add", new[] { typeof(GameObject) });
 
+	// What every scene holds first: the config tables, the sound and delayed-action services, the event system.
+	public static void Common()
+	{
+		GameObject config = Root("Config");
+		Add<ScreenConfig>(config);
+		Add<HeroValue>(config);
+		Add<PrincessValue>(config);
+		Add<StageStar>(config);
+		Add<Lottery>(config);
+		Add<SoundManager>(Root("SoundManager"));
+		Add<SDA>(Root("SDA"));
+		GameObject es = Root("EventSystem");
+		Add<UnityEngine.EventSystems.EventSystem>(es);
+		Add<StandaloneInputModuleTwo>(es);
+	}
+
 	// Activates, in creation order, the roots made since the last Activate.
 	public static void Activate()
 	{

@@ -1,17 +1,13 @@
 // Scene 2 "TheEnd" built in code: the ending picture, its hand cursor and the button back to the menu.
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using static Build;
 
 public static class EndScene
 {
 	public static void Build()
 	{
-		Add<SoundManager>(Root("SoundManager"));
-		GameObject es = Root("EventSystem");
-		Add<EventSystem>(es);
-		Add<StandaloneInputModuleTwo>(es);
+		Common();
 		TheEnd end = Fill(Add<TheEnd>(Root("TheEnd")));
 		Add<Text>(end.gameObject, "Text").text = "THE END";
 		Add<Button>(end.m_Ok).onClick.AddListener(() => end.OnClick());

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using static Build;
 
 public static class Scenes
@@ -100,17 +99,7 @@ public static class MenuScene
 	public static void Build()
 	{
 		s_Shared = new Dictionary<string, object>();
-		GameObject config = Root("Config");
-		Add<ScreenConfig>(config);
-		Add<HeroValue>(config);
-		Add<PrincessValue>(config);
-		Add<StageStar>(config);
-		Add<Lottery>(config);
-		Fill(Add<SoundManager>(Root("SoundManager")));
-		Fill(Add<SDA>(Root("SDA")));
-		GameObject es = Root("EventSystem");
-		Add<EventSystem>(es);
-		Add<StandaloneInputModuleTwo>(es);
+		Common();
 		Add<Pay>(Root("Pay"));
 
 		// The screens UIControl.ShowUI switches; only the login screen's root shows at first.

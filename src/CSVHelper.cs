@@ -56,6 +56,22 @@ public class CSVHelper
     }
     #endregion
 
+    /// <summary>
+    /// The data rows of a config table, split at the commas; the header line and blank lines are
+    /// skipped.
+    /// </summary>
+    public static List<string[]> GetRows(string key)
+    {
+        List<string[]> rows = new List<string[]>();
+        string[] lines = new CSVHelper().GetStrList(key).Split('\n');
+        for (int i = 1; i < lines.Length; i++)
+        {
+            if (lines[i].Trim() != string.Empty)
+                rows.Add(lines[i].Trim().Split(','));
+        }
+        return rows;
+    }
+
     //将配置文件或保存的文件中的“/p”改为“\n”,用于实现文本换行
     public static string Change_p2_n(string str)
     {

@@ -15,13 +15,9 @@ public class HeroValue : MonoBehaviour
     void Awake()
     {
         m_Instance = this;
-        string[] lines = new CSVHelper().GetStrList("HeroValue").Split('\n');
-        // Line 0 is the header; rows are in level order.
-        for (int i = 1; i < lines.Length; i++)
+        // Rows are in level order.
+        foreach (string[] values in CSVHelper.GetRows("HeroValue"))
         {
-            string[] values = lines[i].Trim().Split(',');
-            if (values.Length < 5)
-                continue;
             HeroValueInfo info = new HeroValueInfo();
             info.attack = int.Parse(values[2]);
             info.hp = int.Parse(values[3]);

@@ -13,13 +13,9 @@ public class Lottery : MonoBehaviour
     void Awake()
     {
         _instance = this;
-        string[] lines = new CSVHelper().GetStrList("Lottery").Split('\n');
-        // Line 0 is the header; column 0 is the row number.
-        for (int i = 1; i < lines.Length; i++)
+        // Column 0 is the row number.
+        foreach (string[] values in CSVHelper.GetRows("Lottery"))
         {
-            string[] values = lines[i].Trim().Split(',');
-            if (values.Length < 9)
-                continue;
             LotteryValueInfo info = new LotteryValueInfo();
             for (int j = 1; j < 9; j++)
             {

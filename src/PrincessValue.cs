@@ -13,13 +13,9 @@ public class PrincessValue : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        string[] lines = new CSVHelper().GetStrList("PrincessValue").Split('\n');
-        // Line 0 is the header (level,currentMaxHpVal,upgradedNeedMoney).
-        for (int i = 1; i < lines.Length; i++)
+        // Columns: level,currentMaxHpVal,upgradedNeedMoney.
+        foreach (string[] values in CSVHelper.GetRows("PrincessValue"))
         {
-            string[] values = lines[i].Trim().Split(',');
-            if (values.Length < 3)
-                continue;
             PrincessValueInfo info = new PrincessValueInfo();
             info.currentMaxHpVal = int.Parse(values[1]);
             info.upgradedNeedMoney = int.Parse(values[2]);

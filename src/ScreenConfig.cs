@@ -12,13 +12,8 @@ public class ScreenConfig : MonoBehaviour
     void Awake()
     {
         s_instance = this;
-        string[] lines = new CSVHelper().GetStrList("ScreenConfig").Split('\n');
-        // Line 0 is the header.
-        for (int i = 1; i < lines.Length; i++)
+        foreach (string[] values in CSVHelper.GetRows("ScreenConfig"))
         {
-            string[] values = lines[i].Trim().Split(',');
-            if (values[0] == string.Empty)
-                continue;
             ScreenLevel info = new ScreenLevel();
             info.m_level = int.Parse(values[0]);
             screenLevel.Add(info);

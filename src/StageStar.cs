@@ -13,13 +13,9 @@ public class StageStar : MonoBehaviour
     void Awake()
     {
         m_Instance = this;
-        string[] lines = new CSVHelper().GetStrList("StageStar").Split('\n');
-        // Line 0 is the header; column 0 is the stage.
-        for (int i = 1; i < lines.Length; i++)
+        // Column 0 is the stage.
+        foreach (string[] values in CSVHelper.GetRows("StageStar"))
         {
-            string[] values = lines[i].Trim().Split(',');
-            if (values.Length < 10)
-                continue;
             StageStarInfo info = new StageStarInfo();
             info.m_Score = int.Parse(values[1]);
             info.m_Perfect = int.Parse(values[2]);
