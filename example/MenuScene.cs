@@ -181,6 +181,8 @@ public static class MenuScene
 		// Stage select: the level-button template it clones, the arrows, the hero panel.
 		UIStageSelect stageSelect = Add<UIStageSelect>(stage);
 		stageSelect.m_Content = Child(stageRoot, "Content");
+		// The first page's position (UIStageSelect.delayInWorldMap[0]).
+		stageSelect.m_Content.transform.localPosition = new Vector3(14043f, 0f, 0f);
 		Add<GridLayoutGroup>(stageSelect.m_Content).enabled = false;
 		stageSelect.m_Button = Hidden(Child(stage, "Button_Level"));
 		Label(stageSelect.m_Button, "Text", "");
@@ -193,8 +195,9 @@ public static class MenuScene
 		foreach (GameObject star in new[] { level.m_Star1, level.m_Star2, level.m_Star3 })
 			Label(star, "Text", "*");
 		stageSelect.Button_arrow = Child(stageRoot, "Button_arrow");
-		Btn(stageSelect.Button_arrow, "Left", () => stageSelect.BtnRolling(false));
+		// Child 0 is the arrow to the next page, child 1 the arrow back (UIStageSelect.ShowBtnArrow).
 		Btn(stageSelect.Button_arrow, "Right", () => stageSelect.BtnRolling(true));
+		Btn(stageSelect.Button_arrow, "Left", () => stageSelect.BtnRolling(false));
 		stageSelect.m_ButtonHero = stageHero;
 		stageSelect.m_LockSecond = Shared("m_StageSelectSecondHeroLock");
 		stageSelect.m_LockThird = Shared("m_StageSelectThirdHeroLock");
