@@ -26,7 +26,7 @@ public class Tip_BuySecondHero : MonoBehaviour {
 
     public void HideTips()
     {
-        // MoveMouse runs after the delay and reads the Shop name saved below, so the cursor lands
+        // MoveMouse runs after the delay and reads the Update name saved below, so the cursor lands
         // on m_UpdateOriginalMousePositon.
         Invoke("MoveMouse", 0.01f);
         content.SetActive(false);

@@ -26,7 +26,7 @@ public class Tip_BuyThirdHero : MonoBehaviour {
 
     public void HideTips()
     {
-        // After the delay MoveMouse reads the Shop name saved below and targets
+        // After the delay MoveMouse reads the Update name saved below and targets
         // m_UpdateOriginalMousePositon.
         Invoke("MoveMouse", 0.01f);
         content.SetActive(false);
