@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal List<Component> m_Components = new List<Component>();
 		Transform m_Transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
