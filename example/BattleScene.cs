@@ -1,21 +1,10 @@
 // Scene 1 "MainScene" built in code: the battle scene's objects, inspector fields and button events.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
 public static class BattleScene
 {
-	static void Btn(GameObject parent, string path, Action onClick)
-	{
-		Add<Button>(parent, path).onClick.AddListener(() => onClick());
-	}
-
-	static void Label(GameObject parent, string path, string text)
-	{
-		Add<Text>(parent, path).text = text;
-	}
-
 	static void Hide(params GameObject[] gos)
 	{
 		foreach (GameObject go in gos)

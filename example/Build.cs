@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Build
 {
@@ -42,6 +43,22 @@ public static class Build
 	public static T Add<T>(GameObject parent, string path) where T : Component
 	{
 		return Add<T>(Child(parent, path));
+	}
+
+	// A button at path whose click runs onClick, as the inspector wires it.
+	public static Button Btn(GameObject parent, string path, System.Action onClick)
+	{
+		Button b = Add<Button>(parent, path);
+		b.onClick.AddListener(() => onClick());
+		return b;
+	}
+
+	// A label at path holding text.
+	public static Text Label(GameObject parent, string path, string text)
+	{
+		Text t = Add<Text>(parent, path);
+		t.text = text;
+		return t;
 	}
 
 	// Every unset public GameObject/Transform/Component field gets a child named after the field.

@@ -1,6 +1,5 @@
 // Scene 2 "TheEnd" built in code: the ending picture, its hand cursor and the button back to the menu.
 using UnityEngine;
-using UnityEngine.UI;
 using static Build;
 
 public static class EndScene
@@ -9,9 +8,9 @@ public static class EndScene
 	{
 		Common();
 		TheEnd end = Fill(Add<TheEnd>(Root("TheEnd")));
-		Add<Text>(end.gameObject, "Text").text = "THE END";
-		Add<Button>(end.m_Ok).onClick.AddListener(() => end.OnClick());
-		Add<Text>(end.m_HandMouse, "Text").text = "☞";
+		Label(end.gameObject, "Text", "THE END");
+		Btn(end.gameObject, "m_Ok", () => end.OnClick());
+		Label(end.m_HandMouse, "Text", "☞");
 		end.m_HandMouse.SetActive(false);
 		MenuScene.BuildLoading(Root("Canvas"));
 		Activate();

@@ -36,20 +36,6 @@ public static class MenuScene
 		return c;
 	}
 
-	static Button Btn(GameObject parent, string path, Action onClick)
-	{
-		Button b = Add<Button>(parent, path);
-		b.onClick.AddListener(() => onClick());
-		return b;
-	}
-
-	static Text Label(GameObject parent, string path, string text)
-	{
-		Text t = Add<Text>(parent, path);
-		t.text = text;
-		return t;
-	}
-
 	static GameObject Hidden(GameObject go)
 	{
 		go.SetActive(false);

@@ -61,8 +61,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null ? 1 : 0)
-				?? Engine.FindMethod(GetType(), methodName, value != null ? 0 : 1);
+			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
 			if (m == null)
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

@@ -188,6 +188,13 @@ namespace UnityEngine
 			return s_Methods[key] = found;
 		}
 
+		// The method a message with this argument reaches: one taking the argument, else one taking none
+		// (or, with no argument, one taking an argument that gets null).
+		internal static MethodInfo FindMethod(Type type, string name, object value)
+		{
+			return FindMethod(type, name, value != null ? 1 : 0) ?? FindMethod(type, name, value != null ? 0 : 1);
+		}
+
 		internal static void Send(MonoBehaviour target, string message)
 		{
 			MethodInfo m = FindMethod(target.GetType(), message, 0);

@@ -93,8 +93,7 @@ namespace UnityEngine
 				foreach (Component c in m_Components.ToArray())
 				{
 					if (!(c is MonoBehaviour) || c.m_Destroyed) continue;
-					MethodInfo m = Engine.FindMethod(c.GetType(), methodName, value != null ? 1 : 0)
-						?? Engine.FindMethod(c.GetType(), methodName, value != null ? 0 : 1);
+					MethodInfo m = Engine.FindMethod(c.GetType(), methodName, value);
 					if (m == null) continue;
 					received = true;
 					object[] args = null;
