@@ -297,7 +297,8 @@ public class UIHappyWheel : MonoBehaviour {
 			timeRondomRotate= m_RotateTimed + 8;
 			Invoke("PlayLargeAwardAudio",timeRotateBack);
 		}
-		// While a spin runs (flag true, m_dudio false), ReturnUI does nothing.
+		// While a spin runs (flag true, m_dudio false, WheelRotate 1), ReturnUI does nothing and
+		// UIControl does not call it; SetFlag clears both when the spin's time is over.
 		Invoke("SetFlag",m_RotateTimed);
 		Invoke("SetFlagMusic",m_RotateTimed);
 		Invoke("ReBGM",timeRondomRotate);
@@ -431,6 +432,7 @@ public class UIHappyWheel : MonoBehaviour {
 	void SetFlag()
 	{
 		flag=false;
+		GameData.SaveWheelRotate(0);
 	}
 	void ReBGM()
 	{

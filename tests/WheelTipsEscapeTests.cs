@@ -29,12 +29,15 @@ public class WheelTipsEscapeTests
 	static string Selected() { GameObject go = EventSystem.current.currentSelectedGameObject; return go == null ? null : go.name; }
 
 	[Fact]
-	public void Wheel_OneFreeSpin_PrizeShown_NextLaunchPays()
+	public void Wheel_OneFreeSpin_PrizeShown_EscapeBackOnceStopped_NextLaunchPays()
 	{
 		Open("Button_Wheel");
 		Assert.True(Game.Shown(Free));
 		Assert.False(Game.Shown(Paid));
-		Spin();
+		Game.Click(Free);
+		Game.Key(KeyCode.Escape);
+		Assert.True(Game.Shown(Wheel + "Top"));
+		Game.Wait(5.5f);
 		int prize = GameData.LoadCoin();
 		Assert.Contains(prize, Prizes);
 		Assert.True(Game.Shown(Wheel + "LotteryTips"));
@@ -43,6 +46,9 @@ public class WheelTipsEscapeTests
 		Assert.Equal(prize.ToString(), Game.Text(Wheel + "Top/Text_Gold"));
 		Game.Click(Wheel + "LotteryTips/Image_Tips/Image_ok");
 		Assert.False(Game.Shown(Wheel + "LotteryTips"));
+		Game.Key(KeyCode.Escape);
+		Assert.True(Game.Shown(Stage));
+		Assert.False(Game.Shown(Wheel + "Top"));
 		Game.Relaunch();
 		Game.Start();
 		Game.Wait(1.5f);
