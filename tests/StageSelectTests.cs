@@ -32,8 +32,8 @@ public class StageSelectTests
 			GameData.SaveHeroAtkLevel(1, 3);
 			GameData.SaveHeroHpLevel(1, 2);
 		});
-		Assert.Equal(30, Game.Find(S + "Content").transform.childCount);
-		Assert.Equal("30", Game.Text(S + "Content/Stage30/Text"));
+		Assert.Equal(40, Game.Find(S + "Content").transform.childCount);
+		Assert.Equal("40", Game.Text(S + "Content/Stage40/Text"));
 		Assert.Equal("cleared 3", State(1));
 		Assert.Equal("cleared 1", State(2));
 		Assert.Equal("new 0", State(3));
@@ -125,5 +125,23 @@ public class StageSelectTests
 		Game.Start();
 		Game.Wait(1);
 		Assert.False(Game.Shown(UI + "Tip_AutoUseHero_2"));
+	}
+
+	[Fact]
+	public void HundredStarsShowTheWizardTip_CursorOnTheNewestStageOnPageFour()
+	{
+		Open(() =>
+		{
+			GameData.SaveGoStage(35);
+			for (int i = 1; i <= 34; i++) GameData.SaveStageStar(i, "100000001");
+		});
+		Game.Wait(1);
+		Assert.Equal(102, GameData.LoadStarSumCount());
+		Assert.True(Game.Shown(UI + "Tip_AutoUseHero_3"));
+		Assert.Equal("Stage35", EventSystem.current.currentSelectedGameObject.name);
+		Assert.Equal(14043f - 3 * 1700f, Game.Find(S + "Content").transform.localPosition.x, 1);
+		Game.Click(UI + "Tip_AutoUseHero_3/Image_Tips/Image_ok");
+		Assert.Equal(1, GameData.LoadStageSelectShopHero(3));
+		Assert.True(Game.Find(Heroes + "Button_Wizard").GetComponent<UnityEngine.UI.Button>().interactable);
 	}
 }

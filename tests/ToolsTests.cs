@@ -28,7 +28,7 @@ public class ToolsTests
 		BattleTests.Battle();
 		Assert.Equal(new[] { "HeroValue", "Lottery", "PrincessValue", "ScreenConfig", "StageStar" },
 			new SortedSet<string>(CSVHelper.csvStrList.Keys));
-		Assert.Equal(30, ScreenConfig.s_instance.screenLevel.Count);
+		Assert.Equal(40, ScreenConfig.s_instance.screenLevel.Count);
 		Assert.Equal(500, StageStar.m_Instance.m_Infos[0].m_Score);
 		Assert.Equal(10, HeroValue.m_Instance.GetHeroValueInfo(1, 1).attack);
 		Assert.Equal(10, CurrentHero.m_CurrentHero.HeroState.heroAttr.ATK);

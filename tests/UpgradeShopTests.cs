@@ -153,12 +153,15 @@ public class UpgradeShopTests
 	[InlineData(2, 0, 19, false, 0)]
 	[InlineData(3, 100000, 0, true, 0)]
 	[InlineData(3, 99999, 0, false, 99999)]
+	[InlineData(3, 0, 34, true, 0)]
+	[InlineData(3, 0, 33, false, 0)]
 	public void Shop_HeroForCoinsOrStars(int hero, int coins, int starredStages, bool bought, int left)
 	{
 		Open("Button_Shop", () =>
 		{
 			GameData.SaveCoin(coins);
 			GameData.SaveArcherTip(1);
+			GameData.SaveWizardTip(1);
 			GameData.SaveGoStage(starredStages + 1);
 			for (int s = 1; s <= starredStages; s++) GameData.SaveStageStar(s, "110000000");
 		});
