@@ -20,13 +20,18 @@ public static class Program
 			string[] w = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			if (echo) Console.WriteLine("> " + line.Trim());
-			GameObject go = w.Length > 1 && (w[0] == "click" || w[0] == "send") ? Engine.FindPath(w[1]) : null;
+			GameObject go = w.Length > 1 && (w[0] == "click" || w[0] == "send" || w[0] == "select") ? Engine.FindPath(w[1]) : null;
 			try
 			{
 				switch (w[0])
 				{
 					case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
 					case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Engine.Frame(); break;
+					case "select":
+						if (go == null) Console.WriteLine("no object " + w[1]);
+						else EventSystem.current.SetSelectedGameObject(go);
+						Engine.Frame();
+						break;
 					case "click":
 						if (go == null) Console.WriteLine("no object " + w[1]);
 						else if (!Engine.Click(go)) Console.WriteLine("not clickable: " + w[1]);
@@ -41,7 +46,7 @@ public static class Program
 						break;
 					case "show": Show(w.Length > 1 ? w[1] : null); break;
 					case "quit": return;
-					default: Console.WriteLine("commands: wait S | key NAME | click PATH | send PATH METHOD [ARG] | show [PATH] | quit"); break;
+					default: Console.WriteLine("commands: wait S | key NAME | select PATH | click PATH | send PATH METHOD [ARG] | show [PATH] | quit"); break;
 				}
 			}
 			catch (Exception e)
@@ -67,6 +72,7 @@ public static class Program
 	static void Show(Transform t)
 	{
 		if (!t.gameObject.activeInHierarchy) return;
+		if (t.GetComponent<Button>() != null) Console.WriteLine(PathOf(t) + " [button]");
 		Text text = t.GetComponent<Text>();
 		TextMesh mesh = t.GetComponent<TextMesh>();
 		if (text != null && text.text != "") Console.WriteLine(PathOf(t) + ": " + text.text);

@@ -46,6 +46,11 @@ public class StageSelectTests
 		EventSystem.current.SetSelectedGameObject(Game.Find(S + "Content/Stage11"));
 		Game.Wait(2);
 		Assert.Equal(12343f, content.localPosition.x, 1);
+		EventSystem.current.SetSelectedGameObject(Game.Find(S + "Content/Stage21"));
+		Game.Wait(2);
+		Assert.Equal(10643f, content.localPosition.x, 1);
+		Game.Click(S + "Button_arrow/Left");
+		Game.Wait(2);
 		Game.Click(S + "Button_arrow/Left");
 		Game.Wait(2);
 		Assert.Equal(14043f, content.localPosition.x, 1);
@@ -63,7 +68,8 @@ public class StageSelectTests
 		Assert.True(Game.Shown(UI + "Tip_BuyArcherNow/root"));
 		Game.Click(UI + "Tip_BuyArcherNow/root/Image_Tips/Image_cancel");
 		Assert.Equal("Menu", Engine.SceneName);
-		Game.Click(Heroes + "Button_Sword");
+		EventSystem.current.SetSelectedGameObject(Game.Find(Heroes + "Button_Sword"));
+		Game.Key(KeyCode.Return);
 		Game.Wait(4);
 		Assert.Equal("MainScene", Engine.SceneName);
 		Assert.Equal(1, GameData.LoadStage());

@@ -145,7 +145,7 @@ public class WheelTipsEscapeTests
 	}
 
 	[Fact]
-	public void Tips_ExitTip_CancelStays_OkQuits()
+	public void Tips_ExitTip_CancelStays_EnterOnItsHiddenOkDoesNothing_OkQuits()
 	{
 		Open(null);
 		Game.Key(KeyCode.Escape);
@@ -154,7 +154,12 @@ public class WheelTipsEscapeTests
 		Assert.False(Game.Shown(Exit));
 		Assert.False(Engine.QuitRequested);
 		Game.Key(KeyCode.Escape);
-		Game.Click(Exit + "/Image_Tips/Image_ok");
+		EventSystem.current.SetSelectedGameObject(Game.Find(Exit + "/Image_Tips/Image_ok"));
+		Game.Key(KeyCode.Escape);
+		Game.Key(KeyCode.Return);
+		Assert.False(Engine.QuitRequested);
+		Game.Key(KeyCode.Escape);
+		Game.Key(KeyCode.Return);
 		Assert.True(Engine.QuitRequested);
 	}
 

@@ -153,6 +153,14 @@ namespace UnityEngine
 		{
 			EventSystem es = EventSystem.current;
 			if (es != null) es.SetSelectedGameObject(go);
+			return Submit(go);
+		}
+
+		// A click, or the input module's submit (Enter) on the selected control: presses its Button
+		// when it is shown, enabled and interactable and the input module is enabled.
+		internal static bool Submit(GameObject go)
+		{
+			EventSystem es = EventSystem.current;
 			Button button = go.GetComponent<Button>();
 			if (button == null || !button.interactable || !button.enabled || !go.activeInHierarchy) return false;
 			BaseInputModule module = es != null ? es.GetComponent<BaseInputModule>() : null;

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.EventSystems: the EventSystem keeps the selected object and sends
-// OnSelect to its ISelectHandlers; input modules are plain components (the host does the input).
+// OnSelect to its ISelectHandlers and presses it on Enter; input modules are plain components.
 using System;
 
 namespace UnityEngine.EventSystems
@@ -26,6 +26,12 @@ namespace UnityEngine.EventSystems
 
 		void OnEnable() { current = this; }
 		void OnDisable() { if (current == this) current = null; }
+
+		// The input module's submit: Enter presses the selected control.
+		void Update()
+		{
+			if (Input.GetKeyDown(KeyCode.Return) && currentSelectedGameObject != null) Engine.Submit(currentSelectedGameObject);
+		}
 
 		public void SetSelectedGameObject(GameObject selected)
 		{
