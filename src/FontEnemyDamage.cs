@@ -47,6 +47,7 @@ public class FontEnemyDamage : MonoBehaviour {
         {
             var go = Instantiate(transform.GetChild(0).gameObject) as GameObject;
             go.transform.parent = transform;
+            m_Pool.Add(go);
             go.transform.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = "-" + damage;
             // Unlike the reuse path, new copies keep this pool's z rather than pos.z.
             go.transform.position = new Vector3(pos.x, pos.y, transform.position.z);

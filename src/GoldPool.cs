@@ -49,6 +49,7 @@ public class GoldPool : MonoBehaviour
         {
             var go = Instantiate(transform.GetChild(0).gameObject) as GameObject;
             go.transform.parent = transform;
+            m_Pool.Add(go);
             go.transform.position = new Vector3(pos.x, pos.y, pos.z);
             go.GetComponent<GoldFly>().num = num;
             // Off then on guarantees GoldFly.OnEnable runs and starts the flight even though the

@@ -73,9 +73,8 @@ public class Mastersocket : MonoBehaviour
         }
 
 		for (int i= Arrows.Count -1; i>=0; i--) {
-			if(Arrows[i].gameObject.activeSelf == false) 
-				continue;
-			Arrows[i].ReBound(CurrentHero.m_CurrentHero.HeroState.heroAttr.m_BeFlyArrowSpeed);
+			if(Arrows[i].gameObject.activeSelf)
+				Arrows[i].ReBound(CurrentHero.m_CurrentHero.HeroState.heroAttr.m_BeFlyArrowSpeed);
 			Arrows.RemoveAt (i);
 		}
 

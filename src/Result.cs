@@ -579,7 +579,6 @@ public class Result : MonoBehaviour
         {
             _Value = "000000000";
         }
-        bool pass = false;
 
         if (m_Index1 == 1)
         {
@@ -591,7 +590,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[0] == '1')
                 {
-                    pass = true;
+                    RestOne = "1";
                 }
 
             }
@@ -607,7 +606,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[1] == '1')
                 {
-                    pass = true;
+                    RestTwo = "1";
                 }
 
             }
@@ -624,7 +623,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[2] == '1')
                 {
-                    pass = true;
+                    RestThr = "1";
                 }
 
             }
@@ -640,7 +639,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[3] == '1')
                 {
-                    pass = true;
+                    RestFor = "1";
                 }
 
             }
@@ -658,7 +657,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[4] == '1')
                 {
-                    pass = true;
+                    RestFiv = "1";
                 }
 
             }
@@ -674,7 +673,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[5] == '1')
                 {
-                    pass = true;
+                    RestSix = "1";
                 }
 
             }
@@ -690,7 +689,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[6] == '1')
                 {
-                    pass = true;
+                    RestSen = "1";
                 }
 
             }
@@ -706,7 +705,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[7] == '1')
                 {
-                    pass = true;
+                    RestEight = "1";
                 }
 
             }
@@ -724,7 +723,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[8] == '1')
                 {
-                    pass = true;
+                    RestNie = "1";
                 }
             }
 
@@ -739,7 +738,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[0] == '1')
                 {
-                    pass = true;
+                    RestOne = "1";
                 }
 
             }
@@ -755,7 +754,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[1] == '1')
                 {
-                    pass = true;
+                    RestTwo = "1";
                 }
 
             }
@@ -772,7 +771,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[2] == '1')
                 {
-                    pass = true;
+                    RestThr = "1";
                 }
 
             }
@@ -788,7 +787,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[3] == '1')
                 {
-                    pass = true;
+                    RestFor = "1";
                 }
 
             }
@@ -806,7 +805,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[4] == '1')
                 {
-                    pass = true;
+                    RestFiv = "1";
                 }
 
             }
@@ -822,7 +821,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[5] == '1')
                 {
-                    pass = true;
+                    RestSix = "1";
                 }
 
             }
@@ -838,7 +837,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[6] == '1')
                 {
-                    pass = true;
+                    RestSen = "1";
                 }
 
             }
@@ -854,7 +853,7 @@ public class Result : MonoBehaviour
             {
                 if (_Value[7] == '1')
                 {
-                    pass = true;
+                    RestEight = "1";
                 }
 
             }
@@ -872,20 +871,13 @@ public class Result : MonoBehaviour
             {
                 if (_Value[8] == '1')
                 {
-                    pass = true;
+                    RestNie = "1";
                 }
             }
 
         }
 
-        if (pass)
-        {
-            return GameData.LoadStageStar(GameData.LoadStage());
-        }
-        else
-        {
-            return RestOne + RestTwo + RestThr + RestFor + RestFiv + RestSix + RestSen + RestEight + RestNie;
-        }
+        return RestOne + RestTwo + RestThr + RestFor + RestFiv + RestSix + RestSen + RestEight + RestNie;
 
     }
 

@@ -70,12 +70,10 @@ public class UILogoControl : MonoBehaviour {
 					taskDelayFadeAlpha = TaskFast.AddTask(1,()=>
 					{
 						tempGraphic.CrossFadeAlpha(0, 1.5f, true);
-					
-						count++;
-						
 					});
 					Invoke("ShowLogo",2.5f);
 				}
+				count++;
 
 			}
 			else
@@ -99,10 +97,9 @@ public class UILogoControl : MonoBehaviour {
 
 	public void OnClick()
 	{
-		// Skips the current logo. The pending fade and the scheduled ShowLogo are stopped before
-		// advancing.
-		count++;
-		taskDelayFadeAlpha.Stop();
+		// Skips the current logo. The pending fade, if any, and the scheduled ShowLogo are stopped
+		// before the next logo shows.
+		if (taskDelayFadeAlpha != null) taskDelayFadeAlpha.Stop();
 		CancelInvoke("ShowLogo");
 		ShowLogo();		
 	}

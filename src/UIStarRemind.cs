@@ -291,13 +291,13 @@ public class UIStarRemind : MonoBehaviour
             {
                 UIGame.Instance.m_ObjFirstStar.SetActive(true);
                 this.m_StarCount = 2;
-                this.m_HasNewCondition = true;
+                this.m_HasNewCondition = false;
             }
             else if (this.m_StarCount == 2)
             {
                 UIGame.Instance.m_ObjSecondStar.SetActive(true);
                 this.m_StarCount = 3;
-                this.m_HasNewCondition = true;
+                this.m_HasNewCondition = false;
             }
             else if (this.m_StarCount == 3)
             {

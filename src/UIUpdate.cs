@@ -274,11 +274,12 @@ public class UIUpdate : MonoBehaviour {
         int heroAtkLevel = GameData.LoadHeroAtkLevel(heroSlot);
         int heroHpLevel = GameData.LoadHeroHpLevel(heroSlot);
         int baseHpLevel = GameData.LoadBaseLevel();
+        int heroMaxLevel = heroSlot == 1 ? count : heroSlot == 2 ? count2 : count3;
 
         HeroValue heroInstance = HeroValue.m_Instance;
         float currentBaseHp = PrincessValue.Instance.princess[baseHpLevel - 1].currentMaxHpVal;//找出对应公主生命值等级
 
-        if (heroAtkLevel < count)
+        if (heroAtkLevel < heroMaxLevel)
         {
             m_AtkUpGold.gameObject.SetActive(true);
             // The cost shown is the entry at the current level, that is, the price of moving to
@@ -291,7 +292,7 @@ public class UIUpdate : MonoBehaviour {
             m_AtkUpGold.gameObject.SetActive(false);
         }
 
-        if (heroHpLevel < count)
+        if (heroHpLevel < heroMaxLevel)
         {
             m_HpUpGold.gameObject.SetActive(true);
             int hpUpGold = heroInstance.GetHeroValueInfo(heroSlot, heroHpLevel).upgradedNeedMoney;
@@ -317,8 +318,8 @@ public class UIUpdate : MonoBehaviour {
         m_ChallengeCurrentGold.text = GameData.LoadCoin().ToString();
         m_ShopCurrentGold.text = GameData.LoadCoin().ToString();
         m_HappyCurrentGold.text = GameData.LoadCoin().ToString();
-        m_CurrentHeroAtkLevel.text = (heroAtkLevel >= count) ? "Max" : heroAtkLevel.ToString();
-        m_CurrentHeroHpLevel.text = (heroHpLevel >= count) ? "Max" : heroHpLevel.ToString();
+        m_CurrentHeroAtkLevel.text = (heroAtkLevel >= heroMaxLevel) ? "Max" : heroAtkLevel.ToString();
+        m_CurrentHeroHpLevel.text = (heroHpLevel >= heroMaxLevel) ? "Max" : heroHpLevel.ToString();
         m_BaseHpLevel.text = (baseHpLevel >= Count) ? "Max" : baseHpLevel.ToString();
     }
     public void HeroAtkUp(int heroSlot)

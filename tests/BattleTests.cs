@@ -57,6 +57,20 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void PlayingStarsRevealNoFurtherStarWithoutAGoal()
+	{
+		Battle();
+		UIStarRemind.Instance.ShowThirdStarPlaying();
+		Game.Wait(0.4f);
+		UIStarRemind.Instance.ShowThirdStarPlaying();
+		Game.Wait(0.4f);
+		Assert.True(Game.Shown("UIGame/m_ObjFirstStar"));
+		UIStarRemind.Instance.NoMiss(3, 2);
+		Game.Wait(0.1f);
+		Assert.False(Game.Shown("UIGame/m_ObjSecondStar"));
+	}
+
+	[Fact]
 	public void WaveCountsWarningsAndHitCounts()
 	{
 		Battle();
@@ -99,6 +113,10 @@ public class BattleTests
 		Assert.Equal("-30", pool.GetChild(1).Find("Scale/Text").GetComponent<TextMesh>().text);
 		Assert.True(pool.GetChild(1).gameObject.activeSelf);
 		Assert.Equal(4f, pool.GetChild(1).position.x);
+		pool.GetChild(1).gameObject.SetActive(false);
+		FontEnemyDamage.m_FontEnemyDamage.ShowHpFont("40", new Vector3(7, 8, 9));
+		Assert.Equal(2, pool.childCount);
+		Assert.Equal("-40", pool.GetChild(1).Find("Scale/Text").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
@@ -118,6 +136,9 @@ public class BattleTests
 		Assert.Equal("80", Game.Text("UIGame/m_TextGold"));
 		Assert.False(pool.GetChild(0).gameObject.activeSelf);
 		Assert.False(pool.GetChild(1).gameObject.activeSelf);
+		GoldPool.m_GoldPool.ShowGold(new Vector3(5, 1, 0), 50);
+		GoldPool.m_GoldPool.ShowGold(new Vector3(-5, 1, 0), 30);
+		Assert.Equal(2, pool.childCount);
 	}
 
 	static Collider Body<T>(string tag, float x, GameObject parent = null) where T : Component
@@ -142,9 +163,12 @@ public class BattleTests
 		Collider part = Body<Enemy>("MonsterLong", 1, longBody);
 		Collider arrow = Body<Arrow>("Arrow", -2);
 		Collider other = Body<Enemy>("Untagged", 1);
-		foreach (Collider c in new[] { monster.GetComponent<Collider>(), boss.GetComponent<Collider>(), part, arrow, other, part })
+		Collider pooled = Body<Arrow>("Arrow", -3);
+		pooled.gameObject.SetActive(false);
+		foreach (Collider c in new[] { monster.GetComponent<Collider>(), boss.GetComponent<Collider>(), part, arrow, other, part, pooled })
 			zone.OnTriggerEnter(c);
 		Game.Send("Mastersocket", "Atk");
+		pooled.gameObject.SetActive(true);
 		Assert.Equal(90, monster.health);
 		Assert.Equal(90, longOne.health);
 		Assert.Equal(100, other.GetComponent<Enemy>().health);
@@ -156,6 +180,7 @@ public class BattleTests
 		Assert.Equal(70, monster.health);
 		Assert.Equal(-5, boss.health);
 		Assert.True(arrow.transform.position.x < -2.5f);
+		Assert.Equal(-3f, pooled.transform.position.x);
 	}
 
 	[Fact]

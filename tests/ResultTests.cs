@@ -37,6 +37,7 @@ public class ResultTests
 	[InlineData(400, 40, "000000000", "000000000")]
 	[InlineData(400, 40, "100000000", "100000000")]
 	[InlineData(600, 70, "100000000", "100000001")]
+	[InlineData(400, 60, "100000000", "100000001")]
 	public void StarStringKeepsGoalsMetBefore(int score, int hp, string saved, string expected)
 	{
 		BattleTests.Battle(() => { GameData.SaveStage(1); GameData.SaveStageStar(1, saved); });

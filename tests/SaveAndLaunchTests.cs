@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -69,6 +70,32 @@ public class SaveAndLaunchTests
 		Assert.True(Game.Shown(UI + "Login/root/Button/Button_Start"));
 		Assert.Equal("Button_Start", Selected());
 		Assert.True(Game.Find(UI + "Login/root").GetComponent<Animator>().GetBool("Go"));
+	}
+
+	// Skipping the first logo after its fade began, or one that waits for the click.
+	[Theory]
+	[InlineData(true, 1.5f)]
+	[InlineData(false, 5f)]
+	public void SkippingALogoShowsTheNext(bool delayShow, float wait)
+	{
+		Game.Begin();
+		Game.Find(UI + "Login/root").GetComponent<UILogoControl>().m_IsDelayShow = delayShow;
+		Game.Wait(wait);
+		Game.Click(Logo + "Logo_1");
+		Assert.False(Game.Shown(Logo + "Logo_1"));
+		Assert.True(Game.Shown(Logo + "Logo_2"));
+		Assert.Equal("Logo_2", Selected());
+	}
+
+	[Fact]
+	public void ObscuredBoolReadsAnEncryptedValueSetOnAFreshOne()
+	{
+		foreach (bool value in new[] { true, false })
+		{
+			ObscuredBool flag = default(ObscuredBool);
+			flag.SetEncrypted(ObscuredBool.Encrypt(value));
+			Assert.Equal(value, (bool)flag);
+		}
 	}
 
 	[Fact]

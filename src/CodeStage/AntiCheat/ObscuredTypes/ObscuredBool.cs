@@ -43,6 +43,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public void SetEncrypted(int encrypted)
 		{
+			inited = true;
+			currentCryptoKey = defaultCryptoKey;
 			hiddenValue = encrypted;
 
 #pragma warning disable CS0472
