@@ -31,6 +31,7 @@ public class GoldFly: MonoBehaviour
     void OnEnable()
     {
         isFly = true;
+        velocity = velocity2 = droper = 0;
         // Each activation picks a fresh random launch speed; m_DownSpeed is set here but not read
         // in the shown code.
         m_UpSpeed = maxUpSpeed = Random.Range(m_MinUpSpeed, m_MaxUpSpeed);

@@ -461,8 +461,10 @@ public class UIHappyWheel : MonoBehaviour {
 	public void NoCoin()
 	{
 		m_CzTips.gameObject.SetActive(false);
-		// Cancels the ReBGM that ClickToRotate scheduled even though no spin started.
+		// Cancels the ReBGM and the large-award sound that ClickToRotate scheduled even though no
+		// spin started.
 		CancelInvoke("ReBGM");		
+		CancelInvoke("PlayLargeAwardAudio");
 	}
 
 }

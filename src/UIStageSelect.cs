@@ -151,13 +151,13 @@ public class UIStageSelect : MonoBehaviour
         }
         if (level > 10)
         {
-            // maxLevel/10 and level/10 divide as int and float respectively: with maxLevel 35 and
-            // level 25 it is CeilToInt(3) > CeilToInt(2.5)=3, which is false, so no arrow changes.
-            if (Mathf.CeilToInt(maxLevel/10) > Mathf.CeilToInt(level/10))
+            // Pages of ten: with maxLevel 35 and level 25 it is CeilToInt(3.5)=4 > CeilToInt(2.5)=3,
+            // so both arrows show.
+            if (Mathf.CeilToInt(maxLevel/10f) > Mathf.CeilToInt(level/10))
             {
                 ShowBtnArrow(3);
             }
-            else if (Mathf.CeilToInt(maxLevel / 10) == Mathf.CeilToInt(level / 10))
+            else if (Mathf.CeilToInt(maxLevel / 10f) == Mathf.CeilToInt(level / 10))
             {
                 ShowBtnArrow(1);
             }
@@ -208,6 +208,7 @@ public class UIStageSelect : MonoBehaviour
     {
         // Page 0 sits at 14043, page 1 at 12343, page 2 at 10643.
         curPoint = delayInWorldMap[0] - scfLevelMove * index;
+		StopCoroutine ("ByiTweenRoll");
 		StartCoroutine ("ByiTweenRoll");
 	}
 
@@ -374,11 +375,11 @@ public class UIStageSelect : MonoBehaviour
 		ByLevelShowBtnArrow(levListInt);
 		if (levListInt > 10)
 		{
-			// Past the last stage the cursor goes to the last page using floor, so go-stage 41
-			// with 40 stages gives page 4.
+			// Past the last stage the cursor goes to the last page, so go-stage 41 with 40 stages
+			// gives page 4.
 			if (levListInt > maxLev)
 			{
-				newLev = Mathf.FloorToInt(levListInt / 10f);
+				newLev = Mathf.CeilToInt(maxLev / 10f);
 			}
 			else
 			{
