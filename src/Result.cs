@@ -904,7 +904,7 @@ public class Result : MonoBehaviour
 
     public void GoldShine()
     {
-        int temp = UIGame.Instance._PeopleRiceWatch;
+        int temp = UIGame.Instance._Gold;
         UIGame.Instance.StartShine(m_TextGold, temp, temp, 0.4f);
         SoundManager.Instance.PlayingSound("SE_Ui_1002");
 

@@ -26,7 +26,7 @@ public class UIGame : MonoBehaviour
 
     public int _Score;
     public int _Combo;
-    public int _PeopleRiceWatch;//战斗中获得的金币
+    public int _Gold;//战斗中获得的金币
 
     void Awake()
     {
@@ -78,9 +78,9 @@ public class UIGame : MonoBehaviour
     /// </summary>
     public void StartGoldShine(int num)
     {
-        int oldGold = _PeopleRiceWatch;
-        _PeopleRiceWatch += num;
-        StartShine(m_TextGold, oldGold, _PeopleRiceWatch, 0.4f);
+        int oldGold = _Gold;
+        _Gold += num;
+        StartShine(m_TextGold, oldGold, _Gold, 0.4f);
     }
 
     /// <summary>

@@ -128,11 +128,11 @@ public class BattleTests
 		Transform pool = Game.Find("GoldPool").transform;
 		Assert.Equal(2, pool.childCount);
 		Game.Wait(3);
-		Assert.Equal(0, UIGame.Instance._PeopleRiceWatch);
+		Assert.Equal(0, UIGame.Instance._Gold);
 		Vector3 target = CurrentHero.m_CurrentHero.GoldTarget.localPosition;
 		Assert.True(Math.Abs(pool.GetChild(0).localPosition.x - target.x) < 1f);
 		Game.Wait(1);
-		Assert.Equal(80, UIGame.Instance._PeopleRiceWatch);
+		Assert.Equal(80, UIGame.Instance._Gold);
 		Assert.Equal("80", Game.Text("UIGame/m_TextGold"));
 		Assert.False(pool.GetChild(0).gameObject.activeSelf);
 		Assert.False(pool.GetChild(1).gameObject.activeSelf);
