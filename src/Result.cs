@@ -45,15 +45,15 @@ public class Result : MonoBehaviour
 
     int m_Index1;
     int m_Index2;
-    bool m_Ischange1;
-    bool m_Ischange2;
-    bool m_Musk1;
-    bool m_Musk2;
-    bool m_Musk3;
-    bool m_Musk4;
-    bool m_Musk5;
-    bool m_Musk6;
-    bool m_Musk7;
+    bool m_ScoreDone;
+    bool m_PerfectDone;
+    bool m_GoodPopDone;
+    bool m_BadPopDone;
+    bool m_SkillDone;
+    bool m_ReviveDone;
+    bool m_MissDone;
+    bool m_TimeDone;
+    bool m_BasePercentDone;
     int temp;
 
 
@@ -83,7 +83,7 @@ public class Result : MonoBehaviour
     }
 
     //inint
-    public void LoadText(int m_1, int m_2, int m_3, int m_4, int m_5, int m_6, int m_7, int m_8, int m_9, int m_m_1, int m_m_2, int m_m_3, int m_m_4, int m_m_5, int m_m_6, int m_m_7, int m_m_8, int m_m_9, int _GetJinbi)
+    public void LoadText(int targetScore, int targetPerfect, int targetGoodPop, int targetBadPop, int targetSkill, int targetRevive, int targetMiss, int timeLimit, int targetPercent, int score, int perfectCount, int goodPopCount, int badPopCount, int skillCount, int reviveCount, int missCount, int passTime, int hpPercent, int _GetJinbi)
     {
 
         int temp2 = 0;
@@ -97,7 +97,7 @@ public class Result : MonoBehaviour
 
 
 
-        if (m_1 != 0)
+        if (targetScore != 0)
         {
             if (temp2 == 0)
             {
@@ -110,14 +110,14 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 1;
             }
-            if (m_m_1 >= m_1)
+            if (score >= targetScore)
             {
-                m_Ischange1 = true;
+                m_ScoreDone = true;
             }
 
 
         }
-        if (m_2 != 0)
+        if (targetPerfect != 0)
         {
             if (temp2 == 0)
             {
@@ -130,16 +130,16 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 2;
             }
-            if (m_m_2 >= m_2)
+            if (perfectCount >= targetPerfect)
             {
-                m_Ischange2 = true;
+                m_PerfectDone = true;
 
             }
 
 
 
         }
-        if (m_3 != 0)
+        if (targetGoodPop != 0)
         {
             if (temp2 == 0)
             {
@@ -153,14 +153,14 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 3;
             }
-            if (m_m_3 >= m_3)
+            if (goodPopCount >= targetGoodPop)
             {
-                m_Musk1 = true;
+                m_GoodPopDone = true;
             }
 
 
         }
-        if (m_4 != 0)
+        if (targetBadPop != 0)
         {
             if (temp2 == 0)
             {
@@ -173,13 +173,13 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 4;
             }
-            if (m_m_4 == 0)
+            if (badPopCount == 0)
             {
-                m_Musk2 = true;
+                m_BadPopDone = true;
             }
 
         }
-        if (m_5 != 0)
+        if (targetSkill != 0)
         {
             if (temp2 == 0)
             {
@@ -191,19 +191,19 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 5;
             }
-            if (m_m_5 >= m_5 && m_5 > 0)
+            if (skillCount >= targetSkill && targetSkill > 0)
             {
-                m_Musk3 = true;
+                m_SkillDone = true;
             }
-            else if (m_m_5 == 0 && m_5 < 0)
+            else if (skillCount == 0 && targetSkill < 0)
             {
-                m_Musk3 = true;
+                m_SkillDone = true;
             }
 
 
 
         }
-        if (m_6 != 0)
+        if (targetRevive != 0)
         {
             if (temp2 == 0)
             {
@@ -216,14 +216,14 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 6;
             }
-            if (m_m_6 == 0)
+            if (reviveCount == 0)
             {
-                m_Musk4 = true;
+                m_ReviveDone = true;
             }
 
 
         }
-        if (m_7 != 0)
+        if (targetMiss != 0)
         {
             if (temp2 == 0)
             {
@@ -237,16 +237,16 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 7;
             }
-            if (m_m_7 == 0)
+            if (missCount == 0)
             {
-                m_Musk5 = true;
+                m_MissDone = true;
             }
 
 
 
 
         }
-        if (m_8 != 0)
+        if (timeLimit != 0)
         {
             if (temp2 == 0)
             {
@@ -259,13 +259,13 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 8;
             }
-            if (m_m_8 <= m_8)
+            if (passTime <= timeLimit)
             {
-                m_Musk6 = true;
+                m_TimeDone = true;
             }
 
         }
-        if (m_9 != 0)
+        if (targetPercent != 0)
         {
             if (temp2 == 0)
             {
@@ -277,23 +277,23 @@ public class Result : MonoBehaviour
 
                 m_Index2 = 9;
             }
-            if (m_m_9 >= m_9)
+            if (hpPercent >= targetPercent)
             {
-                m_Musk7 = true;
+                m_BasePercentDone = true;
             }
 
         }
 
-        m_Score.text = m_m_1.ToString();
+        m_Score.text = score.ToString();
 
 
-        m_Perfect.text = m_m_2.ToString();
+        m_Perfect.text = perfectCount.ToString();
 
         m_TextGold.text = _GetJinbi.ToString();
 
         m_TextGold_4.text = _GetJinbi.ToString();
-        m_Score_4.text = m_m_1.ToString();
-        m_Perfect_4.text = m_m_2.ToString();
+        m_Score_4.text = score.ToString();
+        m_Perfect_4.text = perfectCount.ToString();
 
 
     }
@@ -365,7 +365,7 @@ public class Result : MonoBehaviour
 
         if (m_Index1 == 1)
         {
-            if (m_Ischange1)
+            if (m_ScoreDone)
             {
                 open = true;
             }
@@ -373,7 +373,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 2)
         {
-            if (m_Ischange2)
+            if (m_PerfectDone)
             {
                 open = true;
             }
@@ -381,7 +381,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 3)
         {
-            if (m_Musk1)
+            if (m_GoodPopDone)
             {
                 open = true;
             }
@@ -389,7 +389,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 4)
         {
-            if (m_Musk2)
+            if (m_BadPopDone)
             {
                 open = true;
             }
@@ -398,7 +398,7 @@ public class Result : MonoBehaviour
         if (m_Index1 == 5)
         {
 
-            if (m_Musk3)
+            if (m_SkillDone)
             {
                 open = true;
 
@@ -407,7 +407,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 6)
         {
-            if (m_Musk4)
+            if (m_ReviveDone)
             {
                 open = true;
             }
@@ -415,7 +415,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 7)
         {
-            if (m_Musk5)
+            if (m_MissDone)
             {
                 open = true;
             }
@@ -423,7 +423,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 8)
         {
-            if (m_Musk6)
+            if (m_TimeDone)
             {
                 open = true;
             }
@@ -431,7 +431,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 9)
         {
-            if (m_Musk7)
+            if (m_BasePercentDone)
             {
                 open = true;
             }
@@ -464,7 +464,7 @@ public class Result : MonoBehaviour
 
         if (m_Index2 == 1)
         {
-            if (m_Ischange1)
+            if (m_ScoreDone)
             {
                 open = true;
             }
@@ -472,7 +472,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 2)
         {
-            if (m_Ischange2)
+            if (m_PerfectDone)
             {
                 open = true;
             }
@@ -480,7 +480,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 3)
         {
-            if (m_Musk1)
+            if (m_GoodPopDone)
             {
                 open = true;
             }
@@ -488,7 +488,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 4)
         {
-            if (m_Musk2)
+            if (m_BadPopDone)
             {
                 open = true;
             }
@@ -497,7 +497,7 @@ public class Result : MonoBehaviour
         if (m_Index2 == 5)
         {
 
-            if (m_Musk3)
+            if (m_SkillDone)
             {
                 open = true;
 
@@ -506,7 +506,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 6)
         {
-            if (m_Musk4)
+            if (m_ReviveDone)
             {
                 open = true;
             }
@@ -514,7 +514,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 7)
         {
-            if (m_Musk5)
+            if (m_MissDone)
             {
                 open = true;
             }
@@ -522,7 +522,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 8)
         {
-            if (m_Musk6)
+            if (m_TimeDone)
             {
                 open = true;
             }
@@ -530,7 +530,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 9)
         {
-            if (m_Musk7)
+            if (m_BasePercentDone)
             {
                 open = true;
             }
@@ -582,7 +582,7 @@ public class Result : MonoBehaviour
 
         if (m_Index1 == 1)
         {
-            if (m_Ischange1)
+            if (m_ScoreDone)
             {
                 RestOne = "1";
             }
@@ -598,7 +598,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 2)
         {
-            if (m_Ischange2)
+            if (m_PerfectDone)
             {
                 RestTwo = "1";
             }
@@ -614,7 +614,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 3)
         {
-            if (m_Musk1)
+            if (m_GoodPopDone)
             {
 
                 RestThr = "1";
@@ -631,7 +631,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 4)
         {
-            if (m_Musk2)
+            if (m_BadPopDone)
             {
                 RestFor = "1";
             }
@@ -648,7 +648,7 @@ public class Result : MonoBehaviour
         if (m_Index1 == 5)
         {
 
-            if (m_Musk3)
+            if (m_SkillDone)
             {
 
                 RestFiv = "1";
@@ -665,7 +665,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 6)
         {
-            if (m_Musk4)
+            if (m_ReviveDone)
             {
                 RestSix = "1";
             }
@@ -681,7 +681,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 7)
         {
-            if (m_Musk5)
+            if (m_MissDone)
             {
                 RestSen = "1";
             }
@@ -697,7 +697,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index1 == 8)
         {
-            if (m_Musk6)
+            if (m_TimeDone)
             {
                 RestEight = "1";
             }
@@ -714,7 +714,7 @@ public class Result : MonoBehaviour
         if (m_Index1 == 9)
         {
 
-            if (m_Musk7)
+            if (m_BasePercentDone)
             {
 
                 RestNie = "1";
@@ -730,7 +730,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 1)
         {
-            if (m_Ischange1)
+            if (m_ScoreDone)
             {
                 RestOne = "1";
             }
@@ -746,7 +746,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 2)
         {
-            if (m_Ischange2)
+            if (m_PerfectDone)
             {
                 RestTwo = "1";
             }
@@ -762,7 +762,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 3)
         {
-            if (m_Musk1)
+            if (m_GoodPopDone)
             {
 
                 RestThr = "1";
@@ -779,7 +779,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 4)
         {
-            if (m_Musk2)
+            if (m_BadPopDone)
             {
                 RestFor = "1";
             }
@@ -796,7 +796,7 @@ public class Result : MonoBehaviour
         if (m_Index2 == 5)
         {
 
-            if (m_Musk3)
+            if (m_SkillDone)
             {
 
                 RestFiv = "1";
@@ -813,7 +813,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 6)
         {
-            if (m_Musk4)
+            if (m_ReviveDone)
             {
                 RestSix = "1";
             }
@@ -829,7 +829,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 7)
         {
-            if (m_Musk5)
+            if (m_MissDone)
             {
                 RestSen = "1";
             }
@@ -845,7 +845,7 @@ public class Result : MonoBehaviour
         }
         if (m_Index2 == 8)
         {
-            if (m_Musk6)
+            if (m_TimeDone)
             {
                 RestEight = "1";
             }
@@ -862,7 +862,7 @@ public class Result : MonoBehaviour
         if (m_Index2 == 9)
         {
 
-            if (m_Musk7)
+            if (m_BasePercentDone)
             {
 
                 RestNie = "1";
