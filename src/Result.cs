@@ -63,11 +63,11 @@ public class Result : MonoBehaviour
     public string strNextLevelName;
     public OnPause _OnPause;
 
-    bool tempOn3;
-    bool tempOn2;
-    bool tempOn4;
-    bool tempOn1;
-    bool tempOn5;
+    bool m_CanBackHome;
+    bool m_CanGoToUpdate;
+    bool m_CanNextLevel;
+    bool m_CanAgain;
+    bool m_CanBackToLast;
 
     int maxLevel;
 
@@ -75,11 +75,11 @@ public class Result : MonoBehaviour
     {
         Instance = this;
 
-        tempOn1 = true;
-        tempOn2 = true;
-        tempOn3 = true;
-        tempOn4 = true;
-        tempOn5 = true;
+        m_CanAgain = true;
+        m_CanGoToUpdate = true;
+        m_CanBackHome = true;
+        m_CanNextLevel = true;
+        m_CanBackToLast = true;
     }
 
     //inint
@@ -1000,11 +1000,11 @@ public class Result : MonoBehaviour
 
         };
 
-        if (tempOn4 && _OnPause != null)
+        if (m_CanNextLevel && _OnPause != null)
         {
             _OnPause();
         }
-        tempOn4 = false;
+        m_CanNextLevel = false;
 
 
 
@@ -1047,11 +1047,11 @@ public class Result : MonoBehaviour
             StopClick();
         };
 
-        if (tempOn3 && _OnPause != null)
+        if (m_CanBackHome && _OnPause != null)
         {
             _OnPause();
         }
-        tempOn3 = false;
+        m_CanBackHome = false;
     }
 
     /// <summary>
@@ -1068,11 +1068,11 @@ public class Result : MonoBehaviour
             StopClick();
         };
 
-        if (tempOn5 && _OnPause != null)
+        if (m_CanBackToLast && _OnPause != null)
         {
             _OnPause();
         }
-        tempOn5 = false;
+        m_CanBackToLast = false;
     }
 
     /// <summary>
@@ -1086,11 +1086,11 @@ public class Result : MonoBehaviour
             StopClick();
         };
 
-        if (tempOn1 && _OnPause != null)
+        if (m_CanAgain && _OnPause != null)
         {
             _OnPause();
         }
-        tempOn1 = false;
+        m_CanAgain = false;
     }
 
 
@@ -1108,11 +1108,11 @@ public class Result : MonoBehaviour
             StopClick();
         };
 
-        if (tempOn2 && _OnPause != null)
+        if (m_CanGoToUpdate && _OnPause != null)
         {
             _OnPause();
         }
-        tempOn2 = false;
+        m_CanGoToUpdate = false;
     }
 
     public void StopClick()
