@@ -54,7 +54,6 @@ public class Result : MonoBehaviour
     bool m_MissDone;
     bool m_TimeDone;
     bool m_BasePercentDone;
-    int temp;
 
 
 
@@ -301,59 +300,50 @@ public class Result : MonoBehaviour
 
     string Perfect(int _perfect)
     {
-        string mm = string.Format("获得{0}个Perfect", _perfect);
-        return mm;
+        return string.Format("获得{0}个Perfect", _perfect);
     }
 
     string GoodPop(int _goodPop)
     {
-        string mm = string.Format("获得{0}个好糖果", _goodPop);
-        return mm;
+        return string.Format("获得{0}个好糖果", _goodPop);
     }
 
     string BadPop()
     {
-        string mm = "无坏糖果";
-        return mm;
+        return "无坏糖果";
     }
 
     string Score(int _score)
     {
-        string mm = string.Format("获得{0}分", _score);
-        return mm;
+        return string.Format("获得{0}分", _score);
     }
 
     string UseSkill(int _useSkill)
     {
-        string mm = string.Format("使用{0}次技能", _useSkill);
         if (_useSkill < 0)
             return "不使用技能";
         else
-            return mm;
+            return string.Format("使用{0}次技能", _useSkill);
     }
 
     string UseRevive(int _UserRevive)
     {
-        string mm = string.Format("使用{0}次复活", _UserRevive);
         return "没有使用复活";
     }
 
     string Miss(int _Miss)
     {
-        string mm = string.Format("miss次数是{0}次", _Miss);
         return "没有Miss";
     }
 
     string PassTime(int _PassTime)
     {
-        string mm = string.Format("通关时间少于{0}秒", _PassTime);
-        return mm;
+        return string.Format("通关时间少于{0}秒", _PassTime);
     }
 
     string BaseHpPercent(int _BaseHpPercent)
     {
-        string mm = string.Format("城堡HP{0}% ", _BaseHpPercent);
-        return mm;
+        return string.Format("城堡HP{0}% ", _BaseHpPercent);
     }
 
 
