@@ -99,9 +99,8 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
     public void LoadHeroInfo(int num)
     {
         
-        // Despite the name, true here means the hero is unlocked (saved flag equals 1).
-        var m_SecondLocked = GameData.LoadEndlessShopHero(2)==1;
-        var m_ThirdLocked = GameData.LoadEndlessShopHero(3)==1;
+        var m_SecondUnlocked = GameData.LoadEndlessShopHero(2)==1;
+        var m_ThirdUnlocked = GameData.LoadEndlessShopHero(3)==1;
        
         // Hero 1 is always selectable; heroes 2 and 3 update the save and the labels only when
         // unlocked. The panel switch at the end still runs for a locked hero, leaving the previous
@@ -125,7 +124,7 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
             m_HeroHp.text=hp.ToString(); 
             LoadEndlessInfo();
         }
-        if ((num == 2) && m_SecondLocked)
+        if ((num == 2) && m_SecondUnlocked)
         { 
             GameData.SaveCurrentHero(num);
            
@@ -143,7 +142,7 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
             LoadEndlessInfo();
             
         }
-        if ((num == 3) && m_ThirdLocked)
+        if ((num == 3) && m_ThirdUnlocked)
         {
             GameData.SaveCurrentHero(num);
 

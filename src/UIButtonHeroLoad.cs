@@ -104,9 +104,8 @@ public class UIButtonHeroLoad : MonoBehaviour
 
     public void LoadHeroInfo(int num)
     {
-        // True means the hero is unlocked (saved flag equals 1).
-        var m_SecondLocked = GameData.LoadStageSelectShopHero(2) == 1;
-        var m_ThirdLocked = GameData.LoadStageSelectShopHero(3) == 1;
+        var m_SecondUnlocked = GameData.LoadStageSelectShopHero(2) == 1;
+        var m_ThirdUnlocked = GameData.LoadStageSelectShopHero(3) == 1;
         if (num == 1)
         {
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
@@ -123,7 +122,7 @@ public class UIButtonHeroLoad : MonoBehaviour
            
 
         }
-        if ((num == 2) && m_SecondLocked)
+        if ((num == 2) && m_SecondUnlocked)
         {
 
            
@@ -141,7 +140,7 @@ public class UIButtonHeroLoad : MonoBehaviour
             m_TextHp.text = hp.ToString(); 
 
         }
-        if ((num == 3) && m_ThirdLocked)
+        if ((num == 3) && m_ThirdUnlocked)
         {
 
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
