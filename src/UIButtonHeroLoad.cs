@@ -258,65 +258,54 @@ public class UIButtonHeroLoad : MonoBehaviour
     }
     private string IsPassShowFirstStar()
     {
-       var text = "过关成功";
-        return text;
+       return "过关成功";
     }
     private string NoPassShowFirstStar()
     {
-       var text = "过关成功";
-        return text;
+       return "过关成功";
     }
     private string Score(int num)
     {
-        var text = string.Format("获得{0}分",num);
-        return text;
+        return string.Format("获得{0}分",num);
     }
     private string Perfect(int num)
     {
-        var text = string.Format("获得{0}个Perfect",num);
-        return text;
+        return string.Format("获得{0}个Perfect",num);
     }
     private string GoodPop(int num)
     {
-        var text = string.Format("获得{0}个好糖果",num);
-        return text;
+        return string.Format("获得{0}个好糖果",num);
     }
     private string BadPop()
     {
-        var text = "无坏糖果";
-        return text;
+        return "无坏糖果";
     }
     /// <summary>
     /// A negative count means the goal is to use no skills at all.
     /// </summary>
     private string UseSkill(int num)
     {
-        var text = string.Format("使用{0}次技能",num);
         if (num < 0)
         {
             return "不使用技能";
         }
-        return text;
+        return string.Format("使用{0}次技能",num);
     }
     private string UseRevive(int num)
     {
-        var text = string.Format("使用了{0}次复活",num);
         return "没有使用复活";
     }
     private string Miss(int num)
     {
-        var text = string.Format("Miss了{0}次",num);
         return "没有Miss";
     }
     private string PassTime(int num)
     {
-        var text = string.Format("通关时间少于{0}秒",num);
-        return text;
+        return string.Format("通关时间少于{0}秒",num);
     }
     private string BaseHpPercent(int num)
     {
-        var text = string.Format("城堡HP不少于{0}% ", num);
-        return text;
+        return string.Format("城堡HP不少于{0}% ", num);
     }
     /// <summary>
     /// Same navigation chain as the endless picker: only visible hero buttons are linked, in the

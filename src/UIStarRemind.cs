@@ -315,38 +315,33 @@ public class UIStarRemind : MonoBehaviour
 
     private string Score(int score)
     {
-        string text = string.Format("获得{0}分", score);
-        return text;
+        return string.Format("获得{0}分", score);
     }
 
     private string Perfect(int count)
     {
-        string text = string.Format("获得{0}个Perfect", count);
-        return text;
+        return string.Format("获得{0}个Perfect", count);
     }
 
     private string GoodPop(int count)
     {
-        string text = string.Format("获得{0}个好糖果", count);
-        return text;
+        return string.Format("获得{0}个好糖果", count);
     }
 
     private string BadPop()
     {
-        string text = "无坏糖果";
-        return text;
+        return "无坏糖果";
     }
 
     private string UseSkill(int count)
     {
-        string text = string.Format("使用了{0}次技能", count);
         // A negative count marks the "no skill" goal and uses its own text instead of the
         // formatted one.
         if (count < 0)
         {
             return "不使用技能";
         }
-        return text;
+        return string.Format("使用了{0}次技能", count);
     }
 
     private string UseRevive(int count)
@@ -361,13 +356,11 @@ public class UIStarRemind : MonoBehaviour
 
     private string PathTime(int seconds)
     {
-        string text = string.Format("通关时间少于{0}秒", seconds);
-        return text;
+        return string.Format("通关时间少于{0}秒", seconds);
     }
 
     private string BaseHpPercent(int percent)
     {
-        string text = string.Format("城堡HP{0}% ", percent);
-        return text;
+        return string.Format("城堡HP{0}% ", percent);
     }
 }
