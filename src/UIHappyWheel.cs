@@ -405,25 +405,25 @@ public class UIHappyWheel : MonoBehaviour {
 	public void Check()
 	{
 		float checkValue=m_HappyWheelHand.transform.rotation.z;
-		if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[1].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[1].range2)).z)
+		if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[1].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[1].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[0].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[0].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[0].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[0].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[7].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[7].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[7].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[7].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[6].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[6].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[6].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[6].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[5].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[5].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[5].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[5].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[4].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[4].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[4].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[4].range2)).z)
 		{
 		}
-		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[3].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,(float)m_listLotteryType[3].range2)).z)
+		else if(checkValue>=Quaternion.Euler(new Vector3(0,0,m_listLotteryType[3].range1)).z&&checkValue<Quaternion.Euler(new Vector3(0,0,m_listLotteryType[3].range2)).z)
 		{
 
 		}
