@@ -81,7 +81,7 @@ public class UIHappyWheel : MonoBehaviour {
 	/// </summary>
 	public void ReturnUI()
 	{
-		if(flag&&m_dudio)
+		if(flag&&m_audio)
 		{
 			UIControl.m_Instance.ShowUI(UIName.m_HappyWheel, false);
 			SoundManager.Instance.PlayBGM("BG_Ui_1005",true);;
@@ -255,7 +255,7 @@ public class UIHappyWheel : MonoBehaviour {
 	/// </summary>
 	public void ClickToRotate()
 	{
-		m_dudio=false;
+		m_audio=false;
 		flag=true;
 		//修改教学标识
 		GameData.SaveWheelRotate(1);
@@ -297,7 +297,7 @@ public class UIHappyWheel : MonoBehaviour {
 			timeRondomRotate= m_RotateTimed + 8;
 			Invoke("PlayLargeAwardAudio",timeRotateBack);
 		}
-		// While a spin runs (flag true, m_dudio false, WheelRotate 1), ReturnUI does nothing and
+		// While a spin runs (flag true, m_audio false, WheelRotate 1), ReturnUI does nothing and
 		// UIControl does not call it; SetFlag clears both when the spin's time is over.
 		Invoke("SetFlag",m_RotateTimed);
 		Invoke("SetFlagMusic",m_RotateTimed);
@@ -440,14 +440,14 @@ public class UIHappyWheel : MonoBehaviour {
 	}
 	void SetFlagMusic()
 	{
-		m_dudio=true;
+		m_audio=true;
 	}
 	void PlayLargeAwardAudio()
 	{
 		SoundManager.Instance.PlayBGM("SE_Ui_1014",false);
 	}
 	//音乐是否播放
-	bool m_dudio=true;
+	bool m_audio=true;
 	public void HideTipAward()
 	{
 		m_LotteryTips.gameObject.SetActive(false);
