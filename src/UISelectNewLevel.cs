@@ -10,10 +10,10 @@ public class UISelectNewLevel : MonoBehaviour {
 	void OnEnable()
 	{
 		// Runs on every enable, 0.15 seconds of scaled time later.
-		Invoke("Function", 0.15f);
+		Invoke("GoNewLevelMouse", 0.15f);
 	}
 
-	void Function()
+	void GoNewLevelMouse()
 	{
 		m_UIStageSelect.GoNewLevelMouse();
 	}
