@@ -267,7 +267,7 @@ public class UIStageSelect : MonoBehaviour
                     indexA = 1;
                 }
                 // This overwrites the indexA set for indexB 1 just above.
-                indexA = Mathf.Round((float)indexB / 2f + 0.1f);
+                indexA = Mathf.Round(indexB / 2f + 0.1f);
              
                 if (indexA <selectButtonIndex)
                 {
@@ -589,8 +589,7 @@ public class UIStageSelect : MonoBehaviour
 			btn.transform.localPosition = Vector3.zero;
 			///按钮事件发生
 
-			object idx = new object();
-			idx = haveShowLevel;
+			object idx = haveShowLevel;
             btn_level.GetComponent<UIButtonControl>().onSelect.AddListener(() =>
             {
 				OnSelectLevelRoll(idx, level);
