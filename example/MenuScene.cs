@@ -167,7 +167,7 @@ public static class MenuScene
 		// Stage select: the level-button template it clones, the arrows, the hero panel.
 		UIStageSelect stageSelect = Add<UIStageSelect>(stage);
 		stageSelect.m_Content = Child(stageRoot, "Content");
-		// The first page's position (UIStageSelect.delayInWorldMap[0]).
+		// The first page's position (UIStageSelect.pagePoints[0]).
 		stageSelect.m_Content.transform.localPosition = new Vector3(14043f, 0f, 0f);
 		Add<GridLayoutGroup>(stageSelect.m_Content).enabled = false;
 		stageSelect.m_Button = Hidden(Child(stage, "Button_Level"));

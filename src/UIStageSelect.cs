@@ -35,7 +35,7 @@ public class UIStageSelect : MonoBehaviour
 	/// Content x positions; index 0 is the rightmost limit and the value each page scroll counts
 	/// down from.
 	/// </summary>
-	private float[] delayInWorldMap = { 14043f, 12343f, 10643f };
+	private float[] pagePoints = { 14043f, 12343f, 10643f };
     private bool bRollingOver = true;//卷动锁
     public bool m_IsRead = true;//存档锁
 	private Transform contentTrans;
@@ -189,9 +189,9 @@ public class UIStageSelect : MonoBehaviour
             curPoint = contentTrans.localPosition.x + scfLevelMove;
             // Scrolling left is clamped at the first page position; scrolling right has no limit
             // here.
-            if (curPoint > delayInWorldMap[0])
+            if (curPoint > pagePoints[0])
             {
-                curPoint = delayInWorldMap[0];
+                curPoint = pagePoints[0];
             }
         } 
         // Any running scroll is stopped first so two tweens never drive the content toward
@@ -207,7 +207,7 @@ public class UIStageSelect : MonoBehaviour
     private void RollIndex(int index)
     {
         // Page 0 sits at 14043, page 1 at 12343, page 2 at 10643.
-        curPoint = delayInWorldMap[0] - scfLevelMove * index;
+        curPoint = pagePoints[0] - scfLevelMove * index;
 		StopCoroutine ("ByiTweenRoll");
 		StartCoroutine ("ByiTweenRoll");
 	}
