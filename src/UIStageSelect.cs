@@ -514,8 +514,8 @@ public class UIStageSelect : MonoBehaviour
         int maxLev = GetMaxLevel();
 		defTrans = m_Content.transform.localPosition.x;
 		bool flag = true;
-		int levPys = 0;
-		int levLCD = 0;
+		int levColumn = 0;
+		int levPageStart = 0;
         int haveShowLevel = 0;
 
 		Vector3 defButtonPos = new Vector3(1.4f,1.4f,1f);
@@ -529,16 +529,16 @@ public class UIStageSelect : MonoBehaviour
 			UIButtonControl level = btn_level.GetComponent<UIButtonControl>();  
 			if (flag)
 			{
-				// Each page holds 10 stages: levPys counts columns and levLCD adds 10 per full
+				// Each page holds 10 stages: levColumn counts columns and levPageStart adds 10 per full
 				// page.
-				if (levPys == 5)
+				if (levColumn == 5)
 				{
-					levLCD = levLCD + 10;
-					levPys = 0;
+					levPageStart = levPageStart + 10;
+					levColumn = 0;
 				}
 				if (i != 1)
 				{
-					haveShowLevel = i - levPys;
+					haveShowLevel = i - levColumn;
 				}
 				else
 				{
@@ -548,10 +548,10 @@ public class UIStageSelect : MonoBehaviour
 			}
 			else
 			{
-				levPys++;
+				levColumn++;
 				// Odd children get the top row stage, even ones the bottom: children 1,2,3,4 get
 				// stages 1,6,2,7.
-				haveShowLevel = levPys + 5 + levLCD;
+				haveShowLevel = levColumn + 5 + levPageStart;
 				flag = true;
 			}
 
