@@ -22,10 +22,10 @@ public class UIUpdate : MonoBehaviour {
     /// <summary>
     /// Read from the data tables in Start; these are the highest levels each stat can reach.
     /// </summary>
-    private int count;//英雄1—攻击 和 生命 的最大等级
-    private int count2;//英雄2—攻击 和 生命 的最大等级
-    private int count3;//英雄3—攻击 和 生命 的最大等级
-    private int Count;//公主最大等级
+    private int maxLevel1;//英雄1—攻击 和 生命 的最大等级
+    private int maxLevel2;//英雄2—攻击 和 生命 的最大等级
+    private int maxLevel3;//英雄3—攻击 和 生命 的最大等级
+    private int baseMaxLevel;//公主最大等级
 
     public GameObject m_MaxHpObj;//英雄血量已达到最大等级
     public GameObject m_MaxHpFontHid;
@@ -76,50 +76,50 @@ public class UIUpdate : MonoBehaviour {
     void Start()
     {
         UIControl.m_Instance.AddUI(UIName.m_Update, ReturnUI);
-        count = HeroValue.m_Instance.arryHero_1.Count;
-        count2 = HeroValue.m_Instance.arryHero_2.Count;
-        count3 = HeroValue.m_Instance.arryHero_3.Count;
-        Count = PrincessValue.Instance.princess.Count;
+        maxLevel1 = HeroValue.m_Instance.arryHero_1.Count;
+        maxLevel2 = HeroValue.m_Instance.arryHero_2.Count;
+        maxLevel3 = HeroValue.m_Instance.arryHero_3.Count;
+        baseMaxLevel = PrincessValue.Instance.princess.Count;
 
         StartCoroutine(ChangeAll());
 
-        if (GameData.LoadHeroHpLevel(1) == count)
+        if (GameData.LoadHeroHpLevel(1) == maxLevel1)
         {
             m_MaxHpObj.SetActive(true);
             m_MaxHpFontHid.SetActive(false);
             m_MaxHpIconHid.SetActive(false);
         }
-        if (GameData.LoadHeroAtkLevel(1) == count)
+        if (GameData.LoadHeroAtkLevel(1) == maxLevel1)
         {
             m_MaxAtkObj.SetActive(true);
             m_MaxAtkFontHid.SetActive(false);
             m_MaxAtkIconHid.SetActive(false);
         }
-        if (GameData.LoadHeroHpLevel(2) == count2)
+        if (GameData.LoadHeroHpLevel(2) == maxLevel2)
         {
             m_SecondMaxHpObj.SetActive(true);
             m_SecondMaxHpFontHid.SetActive(false);
             m_SecondMaxHpIconHid.SetActive(false);
         }
-        if (GameData.LoadHeroAtkLevel(2) == count2)
+        if (GameData.LoadHeroAtkLevel(2) == maxLevel2)
         {
             m_SecondMaxAtkObj.SetActive(true);
             m_SecondMaxAtkFontHid.SetActive(false);
             m_SecondMaxAtkIconHid.SetActive(false);
         }
-        if (GameData.LoadHeroHpLevel(3) == count3)
+        if (GameData.LoadHeroHpLevel(3) == maxLevel3)
         {
             m_ThirdMaxHpObj.SetActive(true);
             m_ThirdMaxHpFontHid.SetActive(false);
             m_ThirdMaxHpIconHid.SetActive(false);
         }
-        if (GameData.LoadHeroAtkLevel(3) == count3)
+        if (GameData.LoadHeroAtkLevel(3) == maxLevel3)
         {
             m_ThirdMaxAtkObj.SetActive(true);
             m_ThirdMaxAtkFontHid.SetActive(false);
             m_ThirdMaxAtkIconHid.SetActive(false);
         }
-        if (GameData.LoadBaseLevel()  == Count)
+        if (GameData.LoadBaseLevel()  == baseMaxLevel)
         {
             m_MaxBaseHpObj.SetActive(true);
             m_MaxBaseFontHid.SetActive(false);
@@ -274,7 +274,7 @@ public class UIUpdate : MonoBehaviour {
         int heroAtkLevel = GameData.LoadHeroAtkLevel(heroSlot);
         int heroHpLevel = GameData.LoadHeroHpLevel(heroSlot);
         int baseHpLevel = GameData.LoadBaseLevel();
-        int heroMaxLevel = heroSlot == 1 ? count : heroSlot == 2 ? count2 : count3;
+        int heroMaxLevel = heroSlot == 1 ? maxLevel1 : heroSlot == 2 ? maxLevel2 : maxLevel3;
 
         HeroValue heroInstance = HeroValue.m_Instance;
         float currentBaseHp = PrincessValue.Instance.princess[baseHpLevel - 1].currentMaxHpVal;//找出对应公主生命值等级
@@ -303,7 +303,7 @@ public class UIUpdate : MonoBehaviour {
             m_HpUpGold.gameObject.SetActive(false);
         }
 
-        if (baseHpLevel < Count)
+        if (baseHpLevel < baseMaxLevel)
         {
             m_BaseHpUpGold.gameObject.SetActive(true);
             int baseUpGold = PrincessValue.Instance.princess[baseHpLevel - 1].upgradedNeedMoney;
@@ -320,7 +320,7 @@ public class UIUpdate : MonoBehaviour {
         m_HappyCurrentGold.text = GameData.LoadCoin().ToString();
         m_CurrentHeroAtkLevel.text = (heroAtkLevel >= heroMaxLevel) ? "Max" : heroAtkLevel.ToString();
         m_CurrentHeroHpLevel.text = (heroHpLevel >= heroMaxLevel) ? "Max" : heroHpLevel.ToString();
-        m_BaseHpLevel.text = (baseHpLevel >= Count) ? "Max" : baseHpLevel.ToString();
+        m_BaseHpLevel.text = (baseHpLevel >= baseMaxLevel) ? "Max" : baseHpLevel.ToString();
     }
     public void HeroAtkUp(int heroSlot)
     {
@@ -344,19 +344,19 @@ public class UIUpdate : MonoBehaviour {
                 // The new level has not been saved yet (that happens below), so the current level
                 // plus one is compared with the table size to tell whether this purchase reaches
                 // max.
-                if (heroSlot == 1 && GameData.LoadHeroAtkLevel(1) + 1 == count)
+                if (heroSlot == 1 && GameData.LoadHeroAtkLevel(1) + 1 == maxLevel1)
                 {
                     m_MaxAtkObj.SetActive(true);
                     m_MaxAtkFontHid.SetActive(false);
                     m_MaxAtkIconHid.SetActive(false);
                 }
-                if (heroSlot == 2 && GameData.LoadHeroAtkLevel(2) + 1 == count2)
+                if (heroSlot == 2 && GameData.LoadHeroAtkLevel(2) + 1 == maxLevel2)
                 {
                     m_SecondMaxAtkObj.SetActive(true);
                     m_SecondMaxAtkFontHid.SetActive(false);
                     m_SecondMaxAtkIconHid.SetActive(false);
                 }
-                if (heroSlot == 3 && GameData.LoadHeroAtkLevel(3) + 1 == count3)
+                if (heroSlot == 3 && GameData.LoadHeroAtkLevel(3) + 1 == maxLevel3)
                 {
                     m_ThirdMaxAtkObj.SetActive(true);
                     m_ThirdMaxAtkFontHid.SetActive(false);
@@ -395,19 +395,19 @@ public class UIUpdate : MonoBehaviour {
                 // Unlike the attack path, the level is saved before the max checks, so they
                 // compare the stored level directly.
                 GameData.SaveHeroHpLevel(heroSlot, GameData.LoadHeroHpLevel(heroSlot) + 1);
-                if (GameData.LoadHeroHpLevel(1) == count)
+                if (GameData.LoadHeroHpLevel(1) == maxLevel1)
                 {
                     m_MaxHpObj.SetActive(true);
                     m_MaxHpFontHid.SetActive(false);
                     m_MaxHpIconHid.SetActive(false);
                 }
-                if (GameData.LoadHeroHpLevel(2) == count2)
+                if (GameData.LoadHeroHpLevel(2) == maxLevel2)
                 {
                     m_SecondMaxHpObj.SetActive(true);
                     m_SecondMaxHpFontHid.SetActive(false);
                     m_SecondMaxHpIconHid.SetActive(false);
                 }
-                if (GameData.LoadHeroHpLevel(3) == count3)
+                if (GameData.LoadHeroHpLevel(3) == maxLevel3)
                 {
                     m_ThirdMaxHpObj.SetActive(true);
                     m_ThirdMaxHpFontHid.SetActive(false);
@@ -441,7 +441,7 @@ public class UIUpdate : MonoBehaviour {
             if (StageUp(HpGold))
             {
                 GameData.SaveBaseLevel(GameData.LoadBaseLevel() + 1);
-                if (GameData.LoadBaseLevel()  == Count)
+                if (GameData.LoadBaseLevel()  == baseMaxLevel)
                 {
                     m_MaxBaseHpObj.SetActive(true);
                     m_MaxBaseFontHid.SetActive(false);
