@@ -74,7 +74,7 @@ public class GoldFly: MonoBehaviour
         {
             // Standing still in stage mode flies to GoldTarget; when moving or in other stage
             // types it uses GoldTarget2.
-            if (!CurrentHero.m_CurrentHero.HeroState.isMove && GameData.LoadStageType() == 0)
+            if (!CurrentHero.m_CurrentHero.HeroState.isMove && GameData.LoadStageType() == (int)GameMode.Adventrue)
             {
                 newx = Mathf.SmoothDamp(transform.localPosition.x, CurrentHero.m_CurrentHero.GoldTarget.localPosition.x, ref velocity, smoothTimey);
                 newy = Mathf.SmoothDamp(transform.localPosition.y, CurrentHero.m_CurrentHero.GoldTarget.localPosition.y, ref velocity2, smoothTimey);

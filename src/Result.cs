@@ -918,7 +918,7 @@ public class Result : MonoBehaviour
     public void Play(bool _IsWin)
     {
         GetMaxLevel();
-        if (GameData.LoadStageType() == 1)
+        if (GameData.LoadStageType() == (int)GameMode.Endless)
         {
             m_Root3.SetActive(true);
             SoundManager.Instance.PlayBGM("SE_Ui_1006", false);

@@ -101,7 +101,7 @@ public class UILogin : MonoBehaviour
 			// shows the wheel.
 			if(GameData.LoadFirst()==0)
 			{
-				UILoding._instance.LoadTestSence(1);
+				UILoding._instance.LoadTestSence((int)SceNameList.MainScene);
 			}
 			else
 			{

@@ -360,8 +360,8 @@ public class UIStageSelect : MonoBehaviour
         SoundManager.Instance.PlayingSound("SE_Key_1002");
 		// Stage type 0 marks a normal stage-select run.
 		GameData.SaveStage((int)ids);
-		GameData.SaveStageType(0);
-		UILoding._instance.LoadTestSence(1);
+		GameData.SaveStageType((int)GameMode.Adventrue);
+		UILoding._instance.LoadTestSence((int)SceNameList.MainScene);
     }
 
 	public void GoNewLevelMouse()
