@@ -53,7 +53,7 @@ public class TaskFast
 
     public static Task AddUnScaleTask<T>(float delay, Action<T> handlers, T arg1)
     {
-        return new Task(UnScaleTask(delay, (Action)null, handlers, arg1), true);
+        return new Task(UnScaleTask(delay, null, handlers, arg1), true);
     }
 
     /// <summary>

@@ -173,11 +173,9 @@ public class UIControl : MonoBehaviour
         SoundManager.Instance.PlayingSound("SE_Key_1002");
         if (m_OpenUIName != string.Empty && m_CancleUIName == string.Empty)
         {
-            OpenUI fun = null;
-           
             // The indexer throws for a name never registered through AddUI, so every screen that
             // can be current must be added first.
-            fun = m_dic[m_OpenUIName];
+            OpenUI fun = m_dic[m_OpenUIName];
             if (fun != null)
                 fun();
             else

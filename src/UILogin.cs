@@ -66,7 +66,6 @@ public class UILogin : MonoBehaviour
 				{
 					GameData.SaveFirstGame(1);
 
-					float tempTime = 0.5f;
 					// Static and built once, so the same delegate is reused across reloads.
 					if( action ==null)
 					{
@@ -74,7 +73,7 @@ public class UILogin : MonoBehaviour
 							Tip_FirstShow.S_Instance.ShowTips();
 						};
 					}
-					TaskFast.AddTask(tempTime,action);
+					TaskFast.AddTask(0.5f,action);
 		
 				}
 			}

@@ -47,7 +47,7 @@ public class UIShop : MonoBehaviour
 	void Start()
     {
         UI = UIName.m_Shop;
-        UIControl.m_Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
+        UIControl.m_Instance.AddUI(UI, ReturnUI);
         if (GameData.LoadUnlockAllLevel() == 1)
         {
             m_UnlockAllLevel.GetComponent<Button>().interactable = false;

@@ -51,7 +51,7 @@ public class UIStageSelect : MonoBehaviour
         // A collection is forced on entering this screen.
         System.GC.Collect();
 		UI = UIName.m_StageSelect;
-        UIControl.m_Instance.AddUI(UI, new UIControl.OpenUI(ReturnUI));
+        UIControl.m_Instance.AddUI(UI, ReturnUI);
 		contentTrans = m_Content.transform;
         defPoint = m_Content.transform.localPosition;
         // Buttons are built after 0.1 s, so contentTrans has no level children before then.
