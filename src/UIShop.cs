@@ -105,7 +105,7 @@ public class UIShop : MonoBehaviour
             GameData.SaveGoStage(GameData.LoadStage() + 1);
         }
         // maxlevel only ever grows, because it keeps the highest m_level seen across calls.
-        GetMaxLevelAndWaveCount();
+        GetMaxLevel();
         // Stage advances only while it stays within maxlevel and the go-stage; with maxlevel 40
         // and stage 40 it stays at 40.
         if (GameData.LoadStage() + 1 <= maxlevel && GameData.LoadStage() + 1 <= GameData.LoadGoStage())
@@ -234,7 +234,7 @@ public class UIShop : MonoBehaviour
     }
 
 	#region 存取金币方法，关卡和波次数计算
-    private void GetMaxLevelAndWaveCount()
+    private void GetMaxLevel()
     {
         for (int i = 0; i < ScreenConfig.s_instance.screenLevel.Count; i ++)
         {
