@@ -113,15 +113,12 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
             // Attack and health have separate upgrade levels, so the info is built at the attack
             // level and only its hp is replaced with the value at the health level. For example,
             // attack level 3 with health level 1 shows level-3 attack next to level-1 health.
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_HeroAtk.text= atk.ToString();
-            m_HeroHp.text=hp.ToString(); 
+            m_HeroAtk.text= m_Info.attack.ToString();
+            m_HeroHp.text=m_Info.hp.ToString(); 
             LoadEndlessInfo();
         }
         if ((num == 2) && m_SecondUnlocked)
@@ -130,15 +127,12 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
            
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
             var _hpgradeinfo = GameData.LoadHeroHpLevel(num);
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_HeroAtk.text = atk.ToString();
-            m_HeroHp.text = hp.ToString();
+            m_HeroAtk.text = m_Info.attack.ToString();
+            m_HeroHp.text = m_Info.hp.ToString();
             LoadEndlessInfo();
             
         }
@@ -148,15 +142,12 @@ public class UIButtonEndlessHeroLoad : MonoBehaviour
 
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
             var _hpgradeinfo = GameData.LoadHeroHpLevel(num);
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_HeroAtk.text = atk.ToString();
-            m_HeroHp.text = hp.ToString();
+            m_HeroAtk.text = m_Info.attack.ToString();
+            m_HeroHp.text = m_Info.hp.ToString();
             LoadEndlessInfo();
         }
         BySelectedHeroChangeAbility(num);

@@ -110,15 +110,12 @@ public class UIButtonHeroLoad : MonoBehaviour
         {
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
             var _hpgradeinfo = GameData.LoadHeroHpLevel(num);
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_TextAtk.text = atk.ToString();
-            m_TextHp.text = hp.ToString(); 
+            m_TextAtk.text = m_Info.attack.ToString();
+            m_TextHp.text = m_Info.hp.ToString(); 
            
 
         }
@@ -129,15 +126,12 @@ public class UIButtonHeroLoad : MonoBehaviour
 
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
             var _hpgradeinfo = GameData.LoadHeroHpLevel(num);
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_TextAtk.text = atk.ToString();
-            m_TextHp.text = hp.ToString(); 
+            m_TextAtk.text = m_Info.attack.ToString();
+            m_TextHp.text = m_Info.hp.ToString(); 
 
         }
         if ((num == 3) && m_ThirdUnlocked)
@@ -145,15 +139,12 @@ public class UIButtonHeroLoad : MonoBehaviour
 
             var _atkgradeinfo = GameData.LoadHeroAtkLevel(num);
             var _hpgradeinfo = GameData.LoadHeroHpLevel(num);
-            var _InitInfo = HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo);
-            var m_Info = new HeroValueInfo(_InitInfo);
+            var m_Info = new HeroValueInfo(HeroValue.m_Instance.GetHeroValueInfo(num, _atkgradeinfo));
             m_Info.hp = HeroValue.m_Instance.GetHeroValueInfo(num, _hpgradeinfo).hp;
-            var atk = m_Info.attack;
-            var hp = m_Info.hp;
             GameData.SaveCurrentHero(num);
 
-            m_TextAtk.text = atk.ToString();
-            m_TextHp.text = hp.ToString();
+            m_TextAtk.text = m_Info.attack.ToString();
+            m_TextHp.text = m_Info.hp.ToString();
 
         }
         BySelectedHeroChangeAbility(num);

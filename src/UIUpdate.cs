@@ -193,11 +193,9 @@ public class UIUpdate : MonoBehaviour {
         // and throw.
         float currentBaseHp = PrincessValue.Instance.princess[baseHpLevel-1].currentMaxHpVal;//找出对应公主生命值等级
 
-        int atkValue = heroInfo.attack;
-        int hpValue = heroInfo.hp;
-        m_CurrentHeroAtk.text = atkValue.ToString();
+        m_CurrentHeroAtk.text = heroInfo.attack.ToString();
 
-        m_CurrentHeroHp.text = hpValue.ToString();
+        m_CurrentHeroHp.text = heroInfo.hp.ToString();
 
         m_BaseHp.text = currentBaseHp.ToString();
     } 
